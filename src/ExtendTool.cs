@@ -1,5 +1,3 @@
-using UFrame.Extend;
-using UFrame.UEditor;
 using UnityEngine;
 using UnityEngine.UI;
 using UFrame.Util.CoroutineUtil;

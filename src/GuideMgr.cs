@@ -171,7 +171,7 @@ public class GuideMgr : MonoBehaviour
     #endregion
 
     #region 下一个引导步骤
-    public void nextGuide(bool isRefresh, bool isVisible, List<GameObject> objList = null)
+    public void nextGuide(bool isRefresh = true, bool isVisible = true, List<GameObject> objList = null)
     {
         if (!Global.gPlayerData.getIsGuide())
         {

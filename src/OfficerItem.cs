@@ -2,7 +2,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using Config;
-using GameFramework;
 
 /// <summary>
 /// One row of the officer list. Row indexes start at 0, while config ids start at 1.

@@ -163,7 +163,7 @@ public class PlayerData
         GameEvents.uiEvent.RefreshOwnMoneyText(oldMoney, reduceNum, true);//刷新用户UI界面的展示数据
     }
     //增加体力
-    public void addPhysical(int num_, bool isLimit_)
+    public void addPhysical(int num_, bool isLimit_ = false)
     {
         physical += num_;
         if (isLimit_)

@@ -129,7 +129,7 @@ public class ShopItem : ItemCell
             _priceText.gameObject.SetActive(false);
             _unlockShopBtn.SetActive(true);
             _gunsIcon.color = Color.black;
-            _gunsNameText.text = Language.Get("shop_lock");
+            _gunsNameText.text = Global.GetLanguageText("shop_lock");
         }
         // Only coin rows follow money changes; other states unsubscribe so a reused row stops
         // updating its button.

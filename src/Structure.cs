@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using UFrame.Extend;
-using UFrame.UEditor;
 using LitJson;
 using UnityEngine;
 

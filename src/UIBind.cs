@@ -3,10 +3,8 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UnityEngine.UI.Extensions;
 using UnityEngine.Assertions;
-using Framework.Extensions;
 using System;
 using DG.Tweening;
-using Framework.Core;
 using UnityEngine.Events;
 
 public class UIBind : MonoBehaviour {

@@ -201,7 +201,7 @@ public class UIMarryLayer : UIPage
         mask.gameObject.SetActive(false);
         unMask.gameObject.SetActive(true);
         var url = "UIAtlas/woman/" + wife.img;
-        unMask.sprite = GameFramework.Game.ResourceMgr.LoadSprite(url);
+        unMask.sprite = Game.ResourceMgr.LoadSprite(url);
         unMask.SetNativeSize();
 
         if (callback != null)

@@ -55,7 +55,7 @@ public class UIMarryResult : UIPage
         // m_data must be the wifeCell passed to ShowPage. Any other type makes this cast throw.
         var factData = (wifeCell)this.m_data;
         this._textName.text = factData.name;
-        this._imgWife.sprite = GameFramework.Game.ResourceMgr.LoadSprite("UIAtlas/woman/" + factData.img);
+        this._imgWife.sprite = Game.ResourceMgr.LoadSprite("UIAtlas/woman/" + factData.img);
         this._imgWife.SetNativeSize();
     }
 

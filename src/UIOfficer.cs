@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GameFramework;
 using DG.Tweening;
 
 

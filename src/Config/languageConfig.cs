@@ -17,7 +17,7 @@ namespace Config {
 		/// Must equal the number of Add calls in InitData. Change it whenever a row is added or
 		/// removed.
 		/// </summary>
-		public readonly int RowNum = 83;
+		public readonly int RowNum = 84;
 
 		private languageConfig() { }
 		/// <summary>
@@ -152,6 +152,7 @@ namespace Config {
 			AllData.Add("Login_Intro", new languageCell("签到介绍", "明天返回游戏领取每日奖励", "COME BACK TOMORROW FOR YOUR DAILY REWARD"));
 			AllData.Add("Diamonds_insufficient", new languageCell("钻石不足", "钻石不足", "Diamonds Insufficient"));
 			AllData.Add("Coins_insufficient", new languageCell("金币不足", "金币不足", "Coins Insufficient"));
+			AllData.Add("shop_lock", new languageCell("商店枪未解锁", "未解锁", "LOCKED"));
 		}
 	}
 	/// <summary>

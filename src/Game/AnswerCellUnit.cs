@@ -1,7 +1,6 @@
 using System;
 using Config;
 using DG.Tweening;
-using UFrame.ActionEx;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

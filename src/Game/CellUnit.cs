@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Config;
 using DG.Tweening;
-using UFrame.ActionEx;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
