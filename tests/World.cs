@@ -23,4 +23,13 @@ public static class World
         EngineHost.Reset();
         return dir;
     }
+
+    /// <summary>Starts a scene as the player does, with the given save folder (a new one if null).</summary>
+    public static Host Start(string scene, string saveFolder = null)
+    {
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", saveFolder ?? NewSaveFolder());
+        Host host = new Host();
+        host.Start(scene);
+        return host;
+    }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity UI (uGUI): Canvas, CanvasGroup and UnityEngine.UI's Graphic, Image, Text, Selectable,
-// Button, Toggle, ToggleGroup, Slider and InputField. Nothing is drawn: they hold their values and answer the
+// Button, Toggle, ToggleGroup, Slider, InputField and GridLayoutGroup. Nothing is drawn: they hold their values and answer the
 // pointer events that the event system (InputDriver) delivers, as Unity's components do.
 using System;
 using System.Collections.Generic;
@@ -325,6 +325,29 @@ namespace UnityEngine.UI
         {
             if (m_TextComponent != null) m_TextComponent.text = m_ContentType == ContentType.Password ? new string('*', m_Text.Length) : m_Text;
             if (m_Placeholder != null) m_Placeholder.enabled = m_Text.Length == 0;
+        }
+    }
+
+    // Lays its active children out in rows from the upper left, cellSize apart plus spacing, as Unity's grid does.
+    public class GridLayoutGroup : UIBehaviour
+    {
+        public Vector2 cellSize = new Vector2(100, 100);
+        public Vector2 spacing;
+
+        protected virtual void LateUpdate()
+        {
+            RectTransform rt = (RectTransform)transform;
+            int perRow = Math.Max(1, (int)((rt.rect.width + spacing.x) / (cellSize.x + spacing.x)));
+            int i = 0;
+            foreach (Transform child in transform)
+            {
+                if (!child.gameObject.activeSelf) continue;
+                RectTransform c = (RectTransform)child;
+                c.sizeDelta = cellSize;
+                c.anchoredPosition = new Vector2(rt.rect.xMin + cellSize.x / 2 + (i % perRow) * (cellSize.x + spacing.x),
+                    rt.rect.yMax - cellSize.y / 2 - (i / perRow) * (cellSize.y + spacing.y));
+                i++;
+            }
         }
     }
 }
