@@ -78,7 +78,7 @@ public class BirthUtils {
 
         int beginIndex = 100;
 
-        for (int i = beginIndex, max = beginIndex + _birthLevelCfg.RowNum - 1; i < max; ++i)
+        for (int i = beginIndex, max = beginIndex + _birthLevelCfg.RowNum; i < max; ++i)
         {
             Config.birthlevelCell cell = _birthLevelCfg.getCell(i);
 

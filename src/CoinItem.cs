@@ -57,13 +57,13 @@ public class CoinItem : ItemCell
     private void OnBuyBtn()
     {
         SoundMgr.Inst.PlaySound("button");
-        // The price is passed through the money conversion before comparing. The button is also
-        // disabled in updateItem when coins are short, but this check is what decides the
-        // purchase.
-        int num = int.Parse(PowerUpMgr.getMoneydata(data.cell.equip_price, data.cell.equip_price_unit).Value);
+        // The price is passed through the money conversion before comparing. The button is only
+        // greyed in updateItem when coins are short; this check decides the purchase. Dearer rows
+        // pass int's range, so the price is read as a long.
+        long num = long.Parse(PowerUpMgr.getMoneydata(data.cell.equip_price, data.cell.equip_price_unit).Value);
         if (Global.gPlayerData.iOwnCoin >= num)
         {
-            Global.gPlayerData.iOwnCoin -= num;
+            Global.gPlayerData.iOwnCoin -= (int)num;
             // The state changes before the manager is updated and the list rebuilt, so the rebuilt
             // list sees this token as activated.
             data.tokenCoinState = TokenCoinState.Activated;
@@ -136,16 +136,16 @@ public class CoinItem : ItemCell
                 m_ActivatedObj.SetActive(false);
                 m_LockObj.SetActive(false);
 
-                // The button's enabled state is only reset for the Current state. Another purchase
-                // triggers RefreshCoinShop, which calls this again.
-                int num = int.Parse(PowerUpMgr.getMoneydata(data.cell.equip_price, data.cell.equip_price_unit).Value);
+                // Short of coins the button is greyed but stays clickable, so OnBuyBtn can open the
+                // exchange page. Another purchase triggers RefreshCoinShop, which calls this again.
+                long num = long.Parse(PowerUpMgr.getMoneydata(data.cell.equip_price, data.cell.equip_price_unit).Value);
                 if (Global.gPlayerData.iOwnCoin < num)
                 {
-                    m_BuyBtn.interactable = false;
+                    m_GetCoinImg.color = Color.gray;
                 }
                 else
                 {
-                    m_BuyBtn.interactable = true;
+                    m_GetCoinImg.color = Color.white;
                 }
 
                 break;

@@ -7,6 +7,11 @@ public class EditorData
     public EditorMode mode;
 
     public List<LayoutIdiomItem> data;
+
+    /// <summary>
+    /// 关卡编号: 保存时写回这一关 (EditorlUtil.saveStage); 0 表示每次保存都另存为新关卡
+    /// </summary>
+    public int stageIndex;
 }
 
 public class LayoutIdiomItem

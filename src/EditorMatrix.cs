@@ -115,9 +115,23 @@ public class EditorMatrix : MonoBehaviour
 
     public StageData loadStageJson(int stageLevel)
     {
-        StageData matrixData = null;
+        StageData matrixData = EditorlUtil.loadStage(stageLevel);
 
         return matrixData;
+    }
+
+    /**
+     * 已载入的关卡转成编辑布局: 每个成语一个槽位, 空白字 (state 0) 的位置记入 wordsZone
+     */
+    public List<LayoutIdiomItem> getStageIdiomLayout()
+    {
+        return stageIdiomsList.ConvertAll(item => new LayoutIdiomItem()
+        {
+            idiom = item.idiom,
+            startPos = item.posArr[0],
+            orient = item.posArr[1].x > item.posArr[0].x ? 0 : 1,
+            wordsZone = Enumerable.Range(0, 4).Where(j => getDataForCurStageOfStr(item.posArr[j]).state == 0).ToList()
+        });
     }
 
     /**

@@ -48,12 +48,19 @@ public class EditorPreviewItem : ItemCell
     public override void updateItem(int index)
     {
         base.updateItem(index);
+        // 先清掉上次画的方块, 刷新或换了下标的行不会叠加两份布局
+        foreach (Transform child in _baseNode.transform)
+        {
+            GameObject.Destroy(child.gameObject);
+        }
+
         if (_isTplPage)
         {
             initTplLayoutPreview(index);
         }
         else
         {
+            initStageLayoutPreview(index);
         }
     }
 
@@ -70,6 +77,19 @@ public class EditorPreviewItem : ItemCell
         {
             List<LayoutIdiomItem> idiomLayout = LayoutTplUtil.convertTplToStageIdiomLayout(tplItem);
             initStageGrid(idiomLayout);
+        }
+    }
+
+    /// <summary>
+    /// 关卡页的第 index 行: 已保存的第 index 个关卡, 每个有字的格子一个方块
+    /// </summary>
+    private void initStageLayoutPreview(int index)
+    {
+        List<int> stageIndexs = EditorlUtil.getAllStageIndexs();
+        StageData stageData = index < stageIndexs.Count ? EditorlUtil.loadStage(stageIndexs[index]) : null;
+        if (stageData != null)
+        {
+            initAllWordItem(stageData.wordArr.ConvertAll(word => new IdiomPosWord() { index = word.y * 9 + word.x }));
         }
     }
 

@@ -54,6 +54,8 @@ public class EditorUIMain : UIPage
 
     private EditorMode _editorMode;
 
+    private int _stageIndex;
+
     #endregion
 
     private List<string> _allImdiomsList;
@@ -87,7 +89,21 @@ public class EditorUIMain : UIPage
         EditorData data = m_data as EditorData;
         _editorMode = data.mode;
         _layoutIdiomList = data.data;
+        _stageIndex = data.stageIndex;
         _textTitle.text = data.mode == EditorMode.Stage ? "关卡编辑" : "模板编辑";
+
+        // 编辑已保存的关卡: 从文件载入并转成布局; 格子按布局重画, 不留上次编辑的字
+        if (_layoutIdiomList == null && _stageIndex > 0)
+        {
+            EditorMatrix.Inst.initWordCells(_stageIndex);
+            _layoutIdiomList = EditorMatrix.Inst.getStageIdiomLayout();
+        }
+
+        resetMatrixGrid();
+        if (_layoutIdiomList != null)
+        {
+            fillMatrixGridWithIdiomGroup(_layoutIdiomList);
+        }
     }
 
     public override void Active()
@@ -474,6 +490,13 @@ public class EditorUIMain : UIPage
             return;
         }
 
+        // 没有布局 (未选中关卡就打开关卡编辑) 时无从生成
+        if (null == _layoutIdiomList)
+        {
+            UIRoot.CreatePromptText("UIPrefab/TitleText", "关卡布局不完整！");
+            return;
+        }
+
         _generateBtn.interactable = false;
 
         bool success = false;
@@ -593,8 +616,44 @@ public class EditorUIMain : UIPage
 
         _saveBtn.interactable = false;
 
+        // 写回本关; 模板编辑 (编号 0) 每次另存为新关卡
+        int stageIndex = _stageIndex > 0 ? _stageIndex : EditorlUtil.getNewStageIndex();
+        EditorlUtil.saveStage(makeStageData(stageIndex));
         UIRoot.CreatePromptText("UIPrefab/TitleText", "保存关卡成功！");
 
         _saveBtn.interactable = true;
+    }
+
+    /**
+     * 布局转成关卡数据, 与 MatrixCtrl.loadStageJson 由配置行生成的相同: 字按自上而下、自左而右排,
+     * 隐藏的字为空白 (state 0), 其余为给出的字 (state 1)
+     */
+    private StageData makeStageData(int stageIndex)
+    {
+        StageData stageData = new StageData();
+        stageData.completeIdiom = _layoutIdiomList.ConvertAll(item => item.idiom);
+        stageData.idiomNum = _layoutIdiomList.Count;
+        stageData.stageIndex = stageIndex;
+        stageData.wordArr = new List<WordData>();
+
+        for (int y = 8; y >= 0; y--)
+        {
+            for (int x = 0; x < 9; x++)
+            {
+                Vector2 pos = new Vector2(x, y);
+                List<LayoutIdiomItem> passIdioms = EditorlUtil.getPassByIdioms(_layoutIdiomList, pos);
+                if (passIdioms.Count == 0)
+                    continue;
+
+                WordData word = new WordData();
+                word.x = x;
+                word.y = y;
+                word.word = EditorlUtil.getWordInGridPos(_layoutIdiomList, pos).ToString();
+                word.state = passIdioms.Exists(item => item.wordsZone.Contains(EditorlUtil.getIdiomIndexWithGridPos(item, pos))) ? 0 : 1;
+                stageData.wordArr.Add(word);
+            }
+        }
+
+        return stageData;
     }
 }

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using Game;
+using LitJson;
 using UnityEngine;
 
 public class EditorlUtil
@@ -232,5 +235,53 @@ public class EditorlUtil
         }
 
         return wordList;
+    }
+
+    /// <summary>
+    /// 编辑器保存的关卡: persistentDataPath/EditorStages/编号.json, 内容是 StageData (LitJson),
+    /// 与 MatrixCtrl.loadStageJson 由配置行生成的关卡同一格式
+    /// </summary>
+    public static string getStagePath(int stageIndex)
+    {
+        return Path.Combine(Application.persistentDataPath, "EditorStages", stageIndex + ".json");
+    }
+
+    public static List<int> getAllStageIndexs()
+    {
+        List<int> result = new List<int>();
+        string dir = Path.GetDirectoryName(getStagePath(0));
+        if (Directory.Exists(dir))
+        {
+            foreach (string file in Directory.GetFiles(dir, "*.json"))
+            {
+                int index;
+                if (int.TryParse(Path.GetFileNameWithoutExtension(file), out index))
+                {
+                    result.Add(index);
+                }
+            }
+        }
+
+        result.Sort();
+        return result;
+    }
+
+    public static int getNewStageIndex()
+    {
+        List<int> indexs = getAllStageIndexs();
+        return indexs.Count > 0 ? indexs[indexs.Count - 1] + 1 : 1;
+    }
+
+    public static StageData loadStage(int stageIndex)
+    {
+        string path = getStagePath(stageIndex);
+        return File.Exists(path) ? JsonMapper.ToObject<StageData>(File.ReadAllText(path)) : null;
+    }
+
+    public static void saveStage(StageData stageData)
+    {
+        string path = getStagePath(stageData.stageIndex);
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        File.WriteAllText(path, JsonMapper.ToJson(stageData));
     }
 }

@@ -64,6 +64,8 @@ public class GameRoot : MonoBehaviour
 
     void Start()
     {
+        // 连接内购商店: 商品经 GetProduct 交给钻石商店
+        ThirdPartPay.GetInstance();
         var name = SceneMgr.Inst.CurAcitveSceneName;
         if ("gameScene" == name)
         {

@@ -459,7 +459,7 @@ public class GunItem
 
 	public void CreateGuns(int GunId, CreateGunType type)
 	{
-		if (type == CreateGunType.NormalDragOut)
+		if (type == CreateGunType.NormalDragOut || type == CreateGunType.OneKeyBuy)
 		{
 			ActiveGuns(GunId);
 		}

@@ -23,6 +23,7 @@ public class Main : MonoBehaviour
         this.m_miniSdk = base.gameObject.GetComponent<SDK.MiniSdk>();
         // MiniSdk keeps only one callback, so this replaces any callback registered earlier.
         m_miniSdk.registerSdkCallback(SdkCallback);
+        m_miniSdk.InitMiniSdk();
         this.m_btnContainer = GameObject.Find("Canvas").transform.Find("Container");
         this.m_buttonBanner = m_btnContainer.Find("Button_1").GetComponent<Button>();
         this.m_buttonInterstitial = m_btnContainer.Find("Button_2").GetComponent<Button>();

@@ -68,7 +68,7 @@ public class MarryUtils
 
         int beginIndex = 100;
 
-        for (int i = beginIndex, max = beginIndex + _marryCfg.RowNum - 1; i < max; ++i)
+        for (int i = beginIndex, max = beginIndex + _marryCfg.RowNum; i < max; ++i)
         {
             Config.marryCell cell = _marryCfg.getCell(i);
 

@@ -200,9 +200,9 @@ public class ShopItem : ItemCell
                         // the money display counts down.
                         MoneyData changeMoney = (MoneyData)("-" + needMoney.Value);
                         Global.gPlayerData.nOwnMoney -= needMoney;
-                        _priceText.text = needMoney.getShowLabel();
-                        // buyGunsNum is indexed by gun id minus 1.
+                        // buyGunsNum is indexed by gun id minus 1. The row then shows the raised price.
                         Global.gPlayerData.buyGunsNum[_gunId - 1]++;
+                        updateItem(_gunId - 1);
                         GameEvents.uiEvent.RefreshBuyGunBtn(PowerUpMgr.getMostCostEffectiveFish());
                         GameEvents.uiEvent.RefreshOwnMoneyText(oldMoney, changeMoney, true);
                         PowerUpMgr.CheckNeedShowBuyGunFreeLevelUp(item);

@@ -1,23 +1,15 @@
 using System;
-using System.Runtime.InteropServices;
 using UnityEngine;
 
 /// <summary>
 /// 穿山甲 (字节跳动) 广告: 激励视频和全屏视频，id 都取自 SDKParams。
 /// Android: Java 类 SDKParams.CSJ_AdsClassName，Init(activity, appId, rewardId, fullScreenId, 接收节点名)、
-/// ShowRewardVideo()、ShowFullScreenVideo(); iPhone: 原生插件 TTAds_*。
+/// ShowRewardVideo()、ShowFullScreenVideo()。
 /// SDK 用 UnitySendMessage(接收节点名, 方法名, 信息) 回调本组件的 On* 方法，回调前一直保留 show 时的回调。
-/// 其他平台没有广告: Init 不做事，全屏视频当作已关闭，激励视频回 false。
+/// 其他平台没有穿山甲广告: Init 不做事，全屏视频当作已关闭，激励视频回 false。
 /// </summary>
 public class ThirdPartTTAds : MonoBehaviour
 {
-    [DllImport("__Internal")]
-    private static extern void TTAds_Init(string appId, string rewardId, string fullScreenId, string receiver);
-    [DllImport("__Internal")]
-    private static extern void TTAds_ShowRewardVideo();
-    [DllImport("__Internal")]
-    private static extern void TTAds_ShowFullScreenVideo();
-
     private static ThirdPartTTAds g_Instance = null;
 
     private AndroidJavaObject m_Ads;
@@ -25,17 +17,12 @@ public class ThirdPartTTAds : MonoBehaviour
     private bool m_Rewarded;
     private Action m_OnAdClose;
 
-    private static bool isAndroid
-    {
-        get { return Application.platform == RuntimePlatform.Android; }
-    }
-
     /// <summary>
-    /// 在 trans 的节点上挂本组件 (SDK 回调的接收者) 并初始化 SDK; 只做一次，Android/iPhone 以外不做事
+    /// 在 trans 的节点上挂本组件 (SDK 回调的接收者) 并初始化 SDK; 只做一次，Android 以外不做事
     /// </summary>
     public static void Init(Transform trans)
     {
-        if (g_Instance != null || (!isAndroid && Application.platform != RuntimePlatform.IPhonePlayer))
+        if (g_Instance != null || Application.platform != RuntimePlatform.Android)
         {
             return;
         }
@@ -46,17 +33,10 @@ public class ThirdPartTTAds : MonoBehaviour
     private void InitSDK()
     {
         SDKParams param = SDKParams.GetInstance();
-        if (isAndroid)
-        {
-            AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-            m_Ads = new AndroidJavaObject(param.CSJ_AdsClassName);
-            m_Ads.Call("Init", activity, param.CSJ_AppIDAndroid, param.CSJ_RewardIDAndroid, param.CSJ_FullScreenIDAndroid, gameObject.name);
-        }
-        else
-        {
-            TTAds_Init(param.CSJ_AppIDIOS, param.CSJ_RewardIDIOS, param.CSJ_FullScreenIDIOS, gameObject.name);
-        }
+        AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+        m_Ads = new AndroidJavaObject(param.CSJ_AdsClassName);
+        m_Ads.Call("Init", activity, param.CSJ_AppIDAndroid, param.CSJ_RewardIDAndroid, param.CSJ_FullScreenIDAndroid, gameObject.name);
     }
 
     /// <summary>
@@ -76,14 +56,7 @@ public class ThirdPartTTAds : MonoBehaviour
         }
         g_Instance.m_Rewarded = false;
         g_Instance.m_OnRewardAdBack = onRewardAdBack ?? delegate { };
-        if (isAndroid)
-        {
-            g_Instance.m_Ads.Call("ShowRewardVideo");
-        }
-        else
-        {
-            TTAds_ShowRewardVideo();
-        }
+        g_Instance.m_Ads.Call("ShowRewardVideo");
     }
 
     /// <summary>
@@ -100,14 +73,7 @@ public class ThirdPartTTAds : MonoBehaviour
             return;
         }
         g_Instance.m_OnAdClose = onAdClose ?? delegate { };
-        if (isAndroid)
-        {
-            g_Instance.m_Ads.Call("ShowFullScreenVideo");
-        }
-        else
-        {
-            TTAds_ShowFullScreenVideo();
-        }
+        g_Instance.m_Ads.Call("ShowFullScreenVideo");
     }
 
     // ---- SDK 回调 (UnitySendMessage) ----

@@ -173,9 +173,6 @@ public class UIJudgeLayer : UIPage
         judgeUnlockData = JudgeUtils.isVisibleJudge();
         if (judgeUnlockData != null) {
             caseData = JudgeUtils.getJudgeTypeData(judgeUnlockData.caseId);
-            // The case read from the unlock data is overwritten here, so case 102 is always the
-            // one shown.
-            caseData = JudgeUtils.getJudgeTypeData(102);
 
             int judgeType = caseData.type;
             initJudgeData(judgeType);

@@ -85,8 +85,7 @@ public class UIPlayerLvUp : UIPage
         {
             rewardImgs[0].SetActive(false);
         }
-        // coinData.Value must parse as an int, so a very large coin reward would throw here.
-        if (int.Parse(coinData.Value) != 0)
+        if (long.Parse(coinData.Value) != 0)
         {
             rewardImgs[1].SetActive(true);
             rewardImgs[1].UpdateInfo("mergegun_coin", "+"+coinData.getShowLabel(), "Level_Up_Coin");

@@ -183,7 +183,7 @@ public class UISignIn : UIPage
         {
             // After day 7 the counter goes back to 1 before its config cell is read, so days 1 to
             // 7 repeat in a cycle.
-            if (Global.gPlayerData.signInDays >= 7)
+            if (Global.gPlayerData.signInDays > 7)
             {
                 Global.gPlayerData.signInDays = 1;
             }

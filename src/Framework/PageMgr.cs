@@ -47,8 +47,10 @@ public static class PageMgr
     {
         string name = typeof(T).Name;
         UIPage page = allPages[name];
+        // 新建的节点已在最上层; Awake 里打开的界面留在它上面
+        bool created = page == null;
         // 第一次显示，或界面节点已被销毁: 新建实例和节点
-        if (page == null)
+        if (created)
         {
             page = new T();
             GameObject prefab = LoadUI(page.uiPath) as GameObject;
@@ -62,7 +64,7 @@ public static class PageMgr
             go.SetActive(true);
             page.Awake(go);
         }
-        page.Show(pageData, true);
+        page.Show(pageData, !created);
     }
 
     public static void ClosePage<T>() where T : UIPage

@@ -19,6 +19,18 @@ public class Host
     public void Start(string scene)
     {
         EngineHost.Reset();
+        // A fresh world is a new launch of the app: the game's statics that hold the old world's
+        // objects (event handlers, the effect/cell template cache, the guide flag) start afresh.
+        foreach (object hub in new object[] { GameEvents.common, GameEvents.uiEvent })
+        {
+            object fresh = Activator.CreateInstance(hub.GetType());
+            foreach (FieldInfo f in hub.GetType().GetFields())
+            {
+                f.SetValue(hub, f.GetValue(fresh));
+            }
+        }
+        typeof(Game.ResourceMgr).GetField("g_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        UIGuide.isOnShow = false;
         Scenes.Register();
         EngineHost.LoadScene(scene);
         EngineHost.Frame();
@@ -222,9 +234,9 @@ public class Host
             {
                 parts.Add(toggle.isOn ? "toggle(on)" : "toggle(off)");
             }
-            if (image != null && image.enabled && image.sprite != null)
+            if (image != null && image.enabled && image.overrideSprite != null)
             {
-                parts.Add("sprite " + image.sprite.name);
+                parts.Add("sprite " + image.overrideSprite.name);
                 if (image.type == Image.Type.Filled)
                 {
                     parts.Add("fill " + image.fillAmount.ToString("0.##", CultureInfo.InvariantCulture));

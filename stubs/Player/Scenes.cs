@@ -10,7 +10,12 @@ public static class Scenes
 
     public static void Register()
     {
-        EngineHost.RegisterScene("Login", () => Root("Login", typeof(Login)));
+        // Login carries the ads SDK's settings, which ThirdPartAds reads from Login's object on a device.
+        EngineHost.RegisterScene("Login", () => Root("Login", go =>
+        {
+            AdUnits(go.AddComponent<SDK.MiniSdk>());
+            go.AddComponent<Login>();
+        }));
         EngineHost.RegisterScene("gameScene", () =>
         {
             Root("GameRoot", typeof(GameRoot), go => go.GetComponent<GameRoot>().isUsedData = true);
@@ -30,14 +35,18 @@ public static class Scenes
             }
             Root("Main", go =>
             {
-                SDK.MiniSdk sdk = go.AddComponent<SDK.MiniSdk>();
-                sdk.bannerAdUnitIds = new[] { "banner-unit-1", "banner-unit-2" };
-                sdk.interstitialAdUnitIds = new[] { "interstitial-unit-1", "interstitial-unit-2" };
-                sdk.rewardedVideoAdUnitIds = new[] { "rewarded-unit-1", "rewarded-unit-2" };
+                AdUnits(go.AddComponent<SDK.MiniSdk>());
                 go.AddComponent<Main>();
             });
         });
         EngineHost.RegisterScene("payScene", () => Root("Pay", Type.GetType("Facebook.Unity.Example.Pay, Game")));
+    }
+
+    private static void AdUnits(SDK.MiniSdk sdk)
+    {
+        sdk.bannerAdUnitIds = new[] { "banner-unit-1", "banner-unit-2" };
+        sdk.interstitialAdUnitIds = new[] { "interstitial-unit-1", "interstitial-unit-2" };
+        sdk.rewardedVideoAdUnitIds = new[] { "rewarded-unit-1", "rewarded-unit-2" };
     }
 
     /// <summary>A root object: built inactive so its inspector values are set before Awake, then activated.</summary>
