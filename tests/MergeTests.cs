@@ -6,20 +6,6 @@ using Xunit;
 /// <summary>The merge board of the main menu (issue merge): earn, buy, merge, discard, pop-ups, guide.</summary>
 public class MergeTests
 {
-    /// <summary>A returning player (tutorial done) on the main menu; `set` changes the save first.</summary>
-    static Host Menu(Action<PlayerData> set = null)
-    {
-        string save = World.NewSaveFolder();
-        Host host = World.Start("gameScene", save);
-        Global.gPlayerData.iPassStage = 1;
-        Global.gPlayerData.guideStep = 10000;
-        set?.Invoke(Global.gPlayerData);
-        host.Run("quit");
-        host = World.Start("gameScene", save);
-        Assert.True(PageMgr.isPageVisible<UIMainMenu>());
-        return host;
-    }
-
     static long Money => long.Parse(Global.gPlayerData.nOwnMoney.Value);
 
     static int[] Board => Global.gPlayerData.curItemGunId.ToArray();
@@ -35,7 +21,7 @@ public class MergeTests
     [Fact]
     public void TwoBoughtGunsMergeIntoTheNextLevel()
     {
-        Host host = Menu(d => Fill(d));
+        Host host = World.Returning(d => Fill(d));
         host.Run("tap btn_onekey_buy");
         string screen = host.Run("tap btn_onekey_buy");
         Assert.Contains("text_price \"114\"", screen);
@@ -54,7 +40,7 @@ public class MergeTests
     [Fact]
     public void DragsSwapMoveAndDiscard()
     {
-        Host host = Menu(d => Fill(d, 3, 1, 1));
+        Host host = World.Returning(d => Fill(d, 3, 1, 1));
         host.Run("drag gunItem0 gunItem1");
         Assert.Equal(new[] { 1, 3, 1 }, Board.Take(3));
         host.Run("drag gunItem1 gunItem5");
@@ -73,7 +59,7 @@ public class MergeTests
     [Fact]
     public void AFullBoardOrTooLittleMoneyRefusesTheBuy()
     {
-        Host host = Menu(d => Fill(d, Enumerable.Repeat(1, 12).ToArray()));
+        Host host = World.Returning(d => Fill(d, Enumerable.Repeat(1, 12).ToArray()));
         long before = Money;
         Assert.Contains("\"合成区域已满\"", host.Run("tap btn_onekey_buy"));
         Assert.True(Money >= before);
@@ -96,7 +82,7 @@ public class MergeTests
     [Fact]
     public void TheBoardEarnsItsRateAndTheBoostDoublesIt()
     {
-        Host host = Menu();
+        Host host = World.Returning();
         EarnsTenSecondsAt(host, 6);   // three level-1 guns: 4 every 2 s each
 
         host.Run("tap btn_speed");
@@ -110,7 +96,7 @@ public class MergeTests
     [Fact]
     public void OfflineTimeIsPaidThriceWithTheVideoAndTheCoinsFly()
     {
-        Host host = Menu();
+        Host host = World.Returning();
         host.Run("pause");
         Global.gPlayerData.LastOffLineTime = DateTime.Now.AddMinutes(-10).Ticks;
         // 6/s for 10 minutes at the first tier's 50%: 6 * 60 * 10 * 50 * 0.01
@@ -128,7 +114,7 @@ public class MergeTests
     [Fact]
     public void AGiftBoxDropsAndTheUfoGivesDiamonds()
     {
-        Host host = Menu();
+        Host host = World.Returning();
         string screen = host.Run("wait 20.1");
         string box = Regex.Match(screen, @"(gunItem\d+)/imgMan sprite typebox_3").Groups[1].Value;
         Assert.NotEqual("", box);
@@ -146,7 +132,7 @@ public class MergeTests
     [Fact]
     public void ANewHighestGunOpensTheLevelUpWhoseVideoPaysTheBonus()
     {
-        Host host = Menu(d => { Fill(d, 4, 4); d.iMaxLockedGunId = 4; });
+        Host host = World.Returning(d => { Fill(d, 4, 4); d.iMaxLockedGunId = 4; });
         host.Run("drag gunItem0 gunItem1");
         string screen = host.Run("wait 0.5");
         Assert.Contains("UiLevelup(Clone)/Image/gunlv \"LV 5\"", screen);
@@ -160,7 +146,7 @@ public class MergeTests
     [Fact]
     public void ABoughtGunMayBeUpgradedForDiamonds()
     {
-        Host host = Menu(d => { Fill(d); d.iMaxLockedGunId = 8; d.iOwnDiamond = 50; });
+        Host host = World.Returning(d => { Fill(d); d.iMaxLockedGunId = 8; d.iOwnDiamond = 50; });
         string screen = "";
         for (int i = 0; i < 12 && !PageMgr.isPageVisible<UIGunLevelUp>(); i++)
         {
@@ -176,7 +162,7 @@ public class MergeTests
     [Fact]
     public void TheSidePanelAndBottomButtonsOpenTheirPages()
     {
-        Host host = Menu();
+        Host host = World.Returning();
         Assert.Contains("SidePage/Image/btn_checkin button", host.Run("tap btn_expand"));
         host.Run("tap btn_checkin");
         Assert.True(PageMgr.isPageVisible<UISignIn>());
@@ -194,7 +180,7 @@ public class MergeTests
     public void ANewPlayersMergeGuideStepsAdvanceInOrder()
     {
         // Just past the tutorial stage: stage 1 passed, guide step 3, the three starting guns.
-        Host host = Menu(d => d.guideStep = 3);
+        Host host = World.Returning(d => d.guideStep = 3);
         var steps = new System.Collections.Generic.List<int> { Global.gPlayerData.guideStep };
         string screen = host.Run("look");
         Assert.Contains("UIGuide(Clone)/mergeTxt \"拖动合成两名相同的角色\"", screen);

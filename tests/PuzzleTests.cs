@@ -32,20 +32,9 @@ public class PuzzleTests
         return host;
     }
 
-    /// <summary>A player past the tutorial and stage 1, on the main menu; `set` edits the save first.</summary>
-    static Host Returning(string save, Action<PlayerData> set = null)
-    {
-        Host host = Boot(save);
-        Global.gPlayerData.iPassStage = 1;
-        Global.gPlayerData.guideStep = 10000;
-        set?.Invoke(Global.gPlayerData);
-        host.Run("quit");
-        return Boot(save);
-    }
-
     static Host Stage2(string save = null)
     {
-        Host host = Returning(save ?? World.NewSaveFolder());
+        Host host = World.Returning(null, save);
         host.Run("tap midNode/mergeBg/btn_startGame");
         Assert.Contains("head/textStageLevel \"第2关\"", host.Run("wait 2"));
         return host;
@@ -175,7 +164,7 @@ public class PuzzleTests
     public void NoEnergyOpensTheEnergyPageWhoseAdAddsFour()
     {
         int now = (int)(CSUtils.GetTimestamp() / 1000);
-        Host host = Returning(World.NewSaveFolder(), p => { p.physical = 0; p.lastRecoverTime = now; });
+        Host host = World.Returning(p => { p.physical = 0; p.lastRecoverTime = now; });
         host.Run("tap midNode/mergeBg/btn_startGame");
         Assert.True(PageMgr.isPageVisible<UIEnergyNotEnough>());
         Assert.Matches("^1[45]:[0-5][0-9]$", Host.Find("img_bgframe/text_recover_cd").GetComponent<Text>().text);

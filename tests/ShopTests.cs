@@ -9,23 +9,6 @@ using Xunit;
 
 public class ShopTests
 {
-    /// <summary>A returning player (tutorial done) with the given save, back on the main menu.</summary>
-    private static Host Returning(Action<PlayerData> set)
-    {
-        string save = World.NewSaveFolder();
-        Host host = World.Start("Login", save);
-        host.Run("wait 1");
-        PlayerData data = Global.gPlayerData;
-        data.iPassStage = 1;
-        data.guideStep = 10000;
-        set(data);
-        host.Run("quit");
-        host = World.Start("Login", save);
-        host.Run("wait 1");
-        Assert.True(PageMgr.isPageVisible<UIMainMenu>());
-        return host;
-    }
-
     private static int OnBoard(int gunId)
     {
         return Global.gPlayerData.curItemGunId.Count(id => id == gunId);
@@ -34,7 +17,7 @@ public class ShopTests
     [Fact]
     public void GunsTabBuysWithMoneyAndDiamondsAndGivesTheFreeGun()
     {
-        Host host = Returning(d =>
+        Host host = World.Returning(d =>
         {
             d.iMaxLockedGunId = 8;   // 解锁等级 5: 1-5 用钱, 6-7 用钻石, 10 起未解锁
             d.curItemGunId = new List<int>(new int[12]);
@@ -68,7 +51,7 @@ public class ShopTests
     [Fact]
     public void ProfitTokenRaisesTheEarningsOfGuns()
     {
-        Host host = Returning(d =>
+        Host host = World.Returning(d =>
         {
             d.iMaxLockedGunId = 8;
             d.curItemGunId = new List<int>(new int[12]);   // 空棋盘: 只有新买的枪在赚钱
@@ -98,7 +81,7 @@ public class ShopTests
     [Fact]
     public void TooFewCoinsOpensTheExchangeWhichTurnsMoneyIntoCoins()
     {
-        Host host = Returning(d =>
+        Host host = World.Returning(d =>
         {
             d.curItemGunId = new List<int>(new int[12]);
             d.nOwnMoney = (MoneyData)"85000";
@@ -131,7 +114,7 @@ public class ShopTests
     [Fact]
     public void DiamondShopCreditsOnlyAPaidPurchase()
     {
-        Host host = Returning(d => d.iOwnDiamond = 5);
+        Host host = World.Returning(d => d.iOwnDiamond = 5);
         PageMgr.ShowPage<UIDiamondShop>();   // GameDefine.EnableDiamondShop 关着, 由代码打开
         string screen = host.Run("look");
         Assert.Contains("ScrollView/item0/name \"X30\"", screen);
@@ -152,7 +135,7 @@ public class ShopTests
     [Fact]
     public void SignInOnDayOneAndDaySeven()
     {
-        Host host = Returning(d => d.iOwnDiamond = 0);
+        Host host = World.Returning(d => d.iOwnDiamond = 0);
         host.Run("tap expandBg/btn_expand");
         string screen = host.Run("tap SidePage/Image/btn_checkin");
         Assert.Contains("panel/Item7/rewardbg/num \"x20\"", screen);
@@ -178,7 +161,7 @@ public class ShopTests
     [Fact]
     public void SoundSwitchSilencesSoundMgr()
     {
-        Host host = Returning(d => { });
+        Host host = World.Returning(d => { });
         Func<bool> playing = () => SoundMgr.Inst.GetComponents<AudioSource>().Any(s => s.isPlaying);
         host.Run("tap expandBg/btn_expand");
         host.Run("tap SidePage/Image/btn_setting");

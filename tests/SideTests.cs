@@ -8,21 +8,6 @@ using Xunit;
 /// <summary>The side screens: slot machine, the older main menu's life-sim pages, the level-up pop-up, SpinMgr.</summary>
 public class SideTests
 {
-    /// <summary>A returning player (past the tutorial) back on the main menu of gameScene.</summary>
-    private static Host Returning(int passStage, Action<PlayerData> set = null)
-    {
-        string save = World.NewSaveFolder();
-        Host host = World.Start("gameScene", save);
-        host.Run("wait 1");
-        Global.gPlayerData.iPassStage = passStage;
-        Global.gPlayerData.guideStep = 10000;
-        set?.Invoke(Global.gPlayerData);
-        host.Run("quit");
-        host = World.Start("gameScene", save);
-        host.Run("wait 1");
-        return host;
-    }
-
     /// <summary>The older main menu, shown as a caller would show it.</summary>
     private static string ShowOldMenu(Host host)
     {
@@ -43,7 +28,7 @@ public class SideTests
     [Fact]
     public void SlotSpinWithACoinPaysItsRowsPrize()
     {
-        Host host = Returning(30, p => p.slotMoney = 1);
+        Host host = World.Returning(p => { p.iPassStage = 30; p.slotMoney = 1; });
         host.Run("tap midNode/btn_lottery");
         Assert.Contains("node_layout/SlotBonusTipsItem(Clone)(Clone)[4]/txt_num \"x5\"", host.Run("look"));
         string spinning = host.Run("tap buttons/btn_coin_slot");
@@ -66,7 +51,7 @@ public class SideTests
     [Fact]
     public void AfterTwoBlanksTheFreeSpinWins()
     {
-        Host host = Returning(30, p => p.slotNum = 5);
+        Host host = World.Returning(p => { p.iPassStage = 30; p.slotNum = 5; });
         host.Run("tap midNode/btn_lottery");
         SlotUtils.continueSlotEmptyNum = 2;
         host.Run("tap buttons/btn_ad_slot");
@@ -77,7 +62,7 @@ public class SideTests
     [Fact]
     public void MarryAcceptsAWifeIntoPlayerData()
     {
-        Host host = Returning(30);
+        Host host = World.Returning(p => p.iPassStage = 30);
         Assert.Contains("bottomNode/btn_marry button", ShowOldMenu(host));
         host.Run("tap bottomNode/btn_marry");
         host.Run("tap node_wife/mask_wife/btn_bride_1");
@@ -97,7 +82,7 @@ public class SideTests
     [Fact]
     public void BirthGivesABoyForTheFirstAnswer()
     {
-        Host host = Returning(30, p => p.addWife(101));
+        Host host = World.Returning(p => { p.iPassStage = 30; p.addWife(101); });
         ShowOldMenu(host);
         string question = host.Run("tap bottomNode/btn_birth");
         Assert.Contains("UIBirthLayer(Clone)/node_question/img_wife sprite", question);
@@ -116,7 +101,7 @@ public class SideTests
     public void JudgeShowsTheUnlockTablesCaseAndARightAnswerAddsEnergy()
     {
         // Stage 20 opens judge row 103, whose case is 100: whose child is it.
-        Host host = Returning(20);
+        Host host = World.Returning(p => p.iPassStage = 20);
         ShowOldMenu(host);
         string screen = host.Run("tap bottomNode/btn_judge");
         judgeTypeCell divorce = JudgeUtils.getJudgeTypeData(100);
@@ -143,7 +128,7 @@ public class SideTests
     [Fact]
     public void HouseAndRankListsMarkUnlockedRowsByPassedStages()
     {
-        Host host = Returning(30);
+        Host host = World.Returning(p => p.iPassStage = 30);
         ShowOldMenu(host);
         string houses = host.Run("tap houseImg");
         Assert.Contains("scrollView/item3/text_name \"农家小院\"", houses);
@@ -160,7 +145,7 @@ public class SideTests
     [Fact]
     public void PlayerLevelUpShowsTheLevelAndItsRewards()
     {
-        Host host = Returning(30, p => p.iPlayerLv = 18);
+        Host host = World.Returning(p => { p.iPassStage = 30; p.iPlayerLv = 18; });
         PageMgr.ShowPage<UIPlayerLvUp>();
         string screen = host.Run("wait 0.5");
         Assert.Contains("Image/LvImg/LvText \"18\"", screen);

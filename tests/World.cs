@@ -32,4 +32,22 @@ public static class World
         host.Start(scene);
         return host;
     }
+
+    /// <summary>
+    /// A returning player past the tutorial (stage 1 passed, guide done) back on the main menu: a first start
+    /// makes the save, `set` changes it, quitting writes it, and a second start loads it. `save` keeps the
+    /// folder for a later restart.
+    /// </summary>
+    public static Host Returning(Action<PlayerData> set = null, string save = null)
+    {
+        save = save ?? NewSaveFolder();
+        Host host = Start("gameScene", save);
+        Global.gPlayerData.iPassStage = 1;
+        Global.gPlayerData.guideStep = 10000;
+        set?.Invoke(Global.gPlayerData);
+        host.Run("quit");
+        host = Start("Login", save);
+        host.Run("wait 1");
+        return host;
+    }
 }
