@@ -86,8 +86,9 @@ public class PuzzleTests
         Assert.Equal(9, Global.gPlayerData.physical);
         Assert.Equal(2, Global.gPlayerData.iUnlockStage);
         int guns = Global.gPlayerData.curItemGunId.Count(id => id > 0);
-        Put(host, "一");
-        string s = Put(host, "目");
+        string s = Put(host, "一");
+        Assert.DoesNotContain(Cell(48) + "/bgImg2", s);
+        s = Put(host, "目");
         // 一叶障目 is complete: its cells get the done background and white letters.
         Assert.Contains(Cell(48) + "/bgImg2 sprite cell_done", s);
         Assert.Equal(Color.white, Word(48).color);
