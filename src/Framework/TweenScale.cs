@@ -5,15 +5,8 @@ namespace Assets.CSScripts
     /// <summary>
     /// 把节点的 localScale 从 from 匀速变到 to，用时 duration 秒。
     /// </summary>
-    public class TweenScale : MonoBehaviour
+    public class TweenScale : UITweener
     {
-        public Vector3 from = Vector3.one;
-        public Vector3 to = Vector3.one;
-        public float duration = 1f;
-
-        private float _time;
-        private bool _playing;
-
         /// <summary>
         /// 让 go 从当前缩放在 duration 秒内变到 scale (没有本组件就挂上)
         /// </summary>
@@ -32,19 +25,9 @@ namespace Assets.CSScripts
             return tween;
         }
 
-        void Update()
+        protected override void Apply(Vector3 value)
         {
-            if (!_playing)
-            {
-                return;
-            }
-            _time += Time.deltaTime;
-            float factor = duration > 0 ? Mathf.Clamp01(_time / duration) : 1f;
-            transform.localScale = Vector3.Lerp(from, to, factor);
-            if (factor >= 1f)
-            {
-                _playing = false;
-            }
+            transform.localScale = value;
         }
     }
 }
