@@ -187,14 +187,9 @@ public class GameRoot : MonoBehaviour
 
     void OnApplicationFocus(bool isFocus2)
     {
-        if (isFocus2)
-        {
-            if (null != GameEvents.uiEvent.GetAllGunEarnings)
-            {
-                GameEvents.uiEvent.GetAllGunEarnings(PowerUpMgr.getEarningMoneyData());
-            }
-        }
-        else
+        // A return raises the offline earnings once, from OnApplicationPause(false), which follows
+        // every resume; raising them here too would show them twice and cut the free-gun cooldown twice.
+        if (!isFocus2)
         {
             gPlayerData.SaveData();
         }

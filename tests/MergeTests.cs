@@ -99,8 +99,11 @@ public class MergeTests
         Host host = World.Returning();
         host.Run("pause");
         Global.gPlayerData.LastOffLineTime = DateTime.Now.AddMinutes(-10).Ticks;
+        Global.gPlayerData.fFreeGetGunTime = 1000;
         // 6/s for 10 minutes at the first tier's 50%: 6 * 60 * 10 * 50 * 0.01
         Assert.Contains("UIOffline(Clone)/Image/num \"+1,800\"", host.Run("resume"));
+        // The free-gun cooldown runs down once by the time away.
+        Assert.InRange(Global.gPlayerData.fFreeGetGunTime, 399, 400);
 
         long before = Money;
         host.Run("tap videobutton");
