@@ -13,11 +13,6 @@ public class UIWaitAd : UIPage
         uiPath = "UIPrefab/UIWaitAd";
     }
 
-    public override void Awake(GameObject go)
-    {
-        base.Awake(go);
-    }
-
     public override void Active()
     {
         base.Active();
