@@ -33,11 +33,12 @@ public class Login : MonoBehaviour {
         //字节跳动广告
         if (Application.platform == RuntimePlatform.Android)
         {
-            // Ad init runs on Android only; iOS does nothing here.
+            // Ad init runs on Android and iOS; iOS rewarded ads go through ThirdPartAds.
             ThirdPartAds.Init(transform);
         }
         else if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
+            ThirdPartAds.Init(transform);
         }
         // 字节跳动事件初始化
         ThirdPartEventTool.Init(transform);

@@ -58,6 +58,53 @@ public class SdkTests
         Assert.Equal("[MoPub] RequestRewardedVideo rewarded", log.FindLast(l => l.StartsWith("[MoPub]")));
     }
 
+    /// <summary>
+    /// A returning player on the phone (UNITY_PLATFORM) taps the speed-up's video: nothing is paid on the tap's
+    /// frame, the boost is paid on the frame after. Returns the log of the two frames.
+    /// </summary>
+    private static List<string> SpeedUpVideoOnPhone(string platform, out Host host)
+    {
+        Environment.SetEnvironmentVariable("UNITY_PLATFORM", platform);
+        try
+        {
+            Host h = host = World.Returning();
+            h.Run("tap btn_speed");
+            return Logged(() =>
+            {
+                Assert.Contains("UiSpeedup(Clone)/Image/num \"00:00\"", h.Run("tap videobutton"));
+                Assert.Contains("UiSpeedup(Clone)/Image/num \"02:00\"", h.Run("wait 0.03"));
+            }).FindAll(l => l.StartsWith("[ToutiaoAds]") || l.StartsWith("[MoPub] Show") || l.StartsWith("UISpeedUp.PlayComplete"));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("UNITY_PLATFORM", null);
+        }
+    }
+
+    [Fact]
+    public void OnAndroidTheVideoPaysAfterTheAdPlugInAnswers()
+    {
+        Assert.Equal(new[]
+        {
+            "[ToutiaoAds] ShowRewardVideo",
+            "[ToutiaoAds] Login.OnRewardVideoComplete",
+            "[ToutiaoAds] Login.OnRewardVideoClose",
+            "UISpeedUp.PlayComplete: True",
+        }, SpeedUpVideoOnPhone("Android", out _));
+    }
+
+    [Fact]
+    public void OnIPhoneTheVideoPaysAfterMoPubAnswersAndTheNextWaitsForItsAd()
+    {
+        Assert.Equal(new[] { "[MoPub] ShowRewardedVideo rewarded-unit-1", "UISpeedUp.PlayComplete: True" },
+            SpeedUpVideoOnPhone("IPhonePlayer", out Host host));
+        // The closed video asked for the next one, which is still loading: the wait page shows until it has.
+        Assert.Contains("UIWaitAd(Clone)/Text", host.Run("tap videobutton"));
+        string screen = host.Run("wait 0.2");
+        Assert.DoesNotContain("UIWaitAd(Clone)", screen);
+        Assert.Contains("UiSpeedup(Clone)/Image/num \"03:5", screen);
+    }
+
     [Fact]
     public void OffDevicesTheRewardIsGrantedAndTheInterstitialClosesAtOnce()
     {

@@ -63,6 +63,7 @@ namespace UnityEngine
     public static class Application
     {
         static string s_Persistent, s_Data;
+        static RuntimePlatform? s_Platform;
         public static event LogCallback logMessageReceived;
         public static event Action quitting;
         public static event Action<bool> focusChanged;
@@ -71,7 +72,8 @@ namespace UnityEngine
         internal static void RaiseFocus(bool focus) => focusChanged?.Invoke(focus);
         internal static void ResetEvents() { quitting = null; focusChanged = null; }
 
-        // Paths come from UNITY_PERSISTENT_DATA_PATH / UNITY_DATA_PATH, read again at each engine reset.
+        // Paths come from UNITY_PERSISTENT_DATA_PATH / UNITY_DATA_PATH, the platform from UNITY_PLATFORM
+        // (Android, IPhonePlayer; unset, LinuxPlayer), read again at each engine reset.
         internal static void ReadSettings()
         {
             string b = AppContext.BaseDirectory;
@@ -80,12 +82,13 @@ namespace UnityEngine
             Directory.CreateDirectory(s_Persistent);
             s_Data = Environment.GetEnvironmentVariable("UNITY_DATA_PATH");
             if (string.IsNullOrEmpty(s_Data)) s_Data = b.TrimEnd('/', '\\');
+            s_Platform = Enum.TryParse(Environment.GetEnvironmentVariable("UNITY_PLATFORM"), out RuntimePlatform p) ? p : RuntimePlatform.LinuxPlayer;
         }
         public static string persistentDataPath { get { if (s_Persistent == null) ReadSettings(); return s_Persistent; } }
         public static string dataPath { get { if (s_Data == null) ReadSettings(); return s_Data; } }
         public static string streamingAssetsPath => Path.Combine(dataPath, "StreamingAssets");
         public static string temporaryCachePath => Path.Combine(persistentDataPath, "cache");
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+        public static RuntimePlatform platform { get { if (s_Platform == null) ReadSettings(); return s_Platform.Value; } }
         public static bool isEditor => false;
         public static bool isMobilePlatform => false;
         public static bool isPlaying => true;
@@ -236,11 +239,13 @@ namespace UnityEngine
         public static void Save() => Write();
     }
 
-    // Device stand-ins: accept the call, return the default.
+    // Device stand-ins: accept the call, return the default. The game's ad plug-in class is answered by its
+    // stand-in (stubs/Engine/Vendor/ToutiaoAds.cs).
     public class AndroidJavaObject : IDisposable
     {
-        public AndroidJavaObject(string className, params object[] args) { }
-        public void Call(string methodName, params object[] args) { }
+        readonly ToutiaoAds m_Ads;
+        public AndroidJavaObject(string className, params object[] args) { if (className == ToutiaoAds.ClassName) m_Ads = new ToutiaoAds(); }
+        public void Call(string methodName, params object[] args) { m_Ads?.Call(methodName, args); }
         public T Call<T>(string methodName, params object[] args) => default;
         public void CallStatic(string methodName, params object[] args) { }
         public T CallStatic<T>(string methodName, params object[] args) => default;
