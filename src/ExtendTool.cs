@@ -107,9 +107,9 @@ public static class ExtendTool
 
         // The largest unit is tested first. Each branch divides by the threshold it tests, from
         // 1e27 down to 1e3.
-        if(coin >= 100000000000000000000000000m)
+        if(coin >= 1000000000000000000000000000m)
         {
-            res = (coin / 100000000000000000000000000m).ToString(numStr) + "ae";
+            res = (coin / 1000000000000000000000000000m).ToString(numStr) + "ae";
         }
         else if(coin >= 1000000000000000000000000m)
         {
@@ -199,9 +199,9 @@ public static class ExtendTool
             numStr += "0";
         }
 
-        if(coin >= 100000000000000000000000000m)
+        if(coin >= 1000000000000000000000000000m)
         {
-            res = (coin / 100000000000000000000000000m).ToString(numStr) + "ae";
+            res = (coin / 1000000000000000000000000000m).ToString(numStr) + "ae";
         }
         else if(coin >= 1000000000000000000000000m)
         {

@@ -201,9 +201,8 @@ public class GunItem
 	private IEnumerator CoCheckEnter()
 	{
 		yield return RunCoroutine.WaitForEndOfFrame;
-		// Reads touch 0 every frame, so this needs an active touch; with no touch Input.GetTouch
-		// throws.
-		while (EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
+		// Reads touch 0 every frame while the finger is down; once it lifts the icon drops back.
+		while (Input.touchCount > 0 && EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
 		{
 			yield return RunCoroutine.WaitForEndOfFrame;
 		}
@@ -567,7 +566,7 @@ public class GunItem
 			// Only one level is gained per call; leftover exp above the next threshold waits for
 			// the next gain.
 			Global.gPlayerData.iPlayerExp -= cell.level_up_exp;
-			if (Global.gPlayerData.iGuideId >= 10 && GameDefine.DisplayPlayerLvUp)
+			if (Global.gPlayerData.guideStep >= 10 && GameDefine.DisplayPlayerLvUp)
 			{
 				PageMgr.ShowPage<UIPlayerLvUp>();
 				GameEvents.uiEvent.RefreshGunList();

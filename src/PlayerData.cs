@@ -187,7 +187,7 @@ public class PlayerData
             // while energy is at the cap.
             if (tempPhysical == GameDefine.MaxEnergyValue)
             {
-                lastRecoverTime = (int)Math.Floor(CSUtils.GetTimestamp() / 1000f);
+                lastRecoverTime = (int)(CSUtils.GetTimestamp() / 1000);
             }
             physical -= 1;
             if (GameEvents.uiEvent.RefreshPhysicalText != null)
@@ -236,7 +236,7 @@ public class PlayerData
             if (surplusTime <= 0)
             {
                 // The due point is added and the clock restarts from now.
-                lastRecoverTime = (int)Math.Floor(CSUtils.GetTimestamp() / 1000f);
+                lastRecoverTime = (int)(CSUtils.GetTimestamp() / 1000);
                 physical += 1;
             }
         }

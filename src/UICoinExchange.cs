@@ -130,7 +130,9 @@ public class UICoinExchange : UIPage
         }
         if (curInputCount < 0)
         {
+            // Setting the text runs this handler again with "0", which fills in the cost.
             _InputField.text = "0";
+            return;
         }
         var curCostMoneyCount = (MoneyData)(curInputCount * CostMoney);
         if (curCostMoneyCount > Global.gPlayerData.nOwnMoney)

@@ -494,6 +494,7 @@ public class UIMainMenu : UIPage
 
     private void RefreshMergeGunBuff()
     {
+        GameEvents.uiEvent.RefreshEarningsText(PowerUpMgr.getEarnings(_mergeGunMgr._curItemList));
     }
 
     private void RefreshSpeedTime()
@@ -584,6 +585,7 @@ public class UIMainMenu : UIPage
 
     private void DragCreateGun(int obj)
     {
+        RefreshMergeGunBuff();
     }
 
     private void CombinationGun()
@@ -593,6 +595,7 @@ public class UIMainMenu : UIPage
 
     private void DestoryGun(GunItem item)
     {
+        RefreshMergeGunBuff();
         Vector3 position = new Vector3(0, 50, 0);
         Game.PlayEffect.PlayGameEffect(ObjType.gun_drop, position, Vector3.forward, _btnTrash.gameObject, 2);
         // The trash highlight is reset one second after a gun is destroyed. EndDragGun removes

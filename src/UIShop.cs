@@ -54,6 +54,15 @@ public class UIShop : UIPage
     public override void Active()
     {
         base.Active();
+        // 打开时显示上次选中的 Tab
+        if (m_ShopTabType == ShopTabType.GunsTab)
+        {
+            onGunsTabClick(null);
+        }
+        else
+        {
+            onOtherTabClick(null);
+        }
     }
 
     public override void Hide()

@@ -42,7 +42,7 @@ public class UISignIn : UIPage
     {
         base.Active();
         // The state is checked again each time the page appears, so the buttons follow the current
-        // day of the month.
+        // date.
         RefreshUI();
     }
 
@@ -164,8 +164,8 @@ public class UISignIn : UIPage
     private void updateSignInData()
     {
         Global.gPlayerData.signInDays += 1;
-        // Only the day of the month is stored. IsSameDay compares that day number alone.
-        Global.gPlayerData.signInTimeDay = DateTime.Now.Day;
+        // The whole date is stored as yyyyMMdd, e.g. 20261214.
+        Global.gPlayerData.signInTimeDay = DateTime.Now.Year * 10000 + DateTime.Now.Month * 100 + DateTime.Now.Day;
         RefreshUI();
     }
 
@@ -205,9 +205,8 @@ public class UISignIn : UIPage
     }
 
     /// <summary>
-    /// Returns true when the stored day of the month equals today's. A stored 0 means the player
-    /// never signed in. Because only the day number is kept, the same date in another month also
-    /// counts as the same day, for example the 5th of March and the 5th of April.
+    /// Returns true when the stored date (yyyyMMdd) is today's. A stored 0 means the player
+    /// never signed in.
     /// </summary>
     public static bool IsSameDay()
     {
@@ -216,7 +215,7 @@ public class UISignIn : UIPage
             return false;
         }
 
-        if (Global.gPlayerData.signInTimeDay == DateTime.Now.Day)
+        if (Global.gPlayerData.signInTimeDay == DateTime.Now.Year * 10000 + DateTime.Now.Month * 100 + DateTime.Now.Day)
         {
             return true;
         }

@@ -92,7 +92,7 @@ public class UISlotLayer : UIPage
 
     private void updateSlotCoinNum()
     {
-
+        _textCoinNum.text = Global.gPlayerData.slotMoney.ToString();
     }
 
     public void updateShareAndAdButtons()

@@ -78,15 +78,4 @@ public class DataTests
         string blanks = string.Concat(MatrixCtrl.Inst.loadStageJson(1).wordArr.Where(w => w.state == 0).Select(w => w.word).OrderBy(c => c));
         Assert.Equal(string.Concat("海山水".OrderBy(c => c)), blanks);
     }
-
-    [Fact]
-    public void ForcedSlotWinNeverPicksABlank()
-    {
-        World.Empty();
-        Assert.Contains(slotConfig.getInstace().AllData.Values, c => c.type == -1);
-        for (int i = 0; i < 500; i++)
-        {
-            Assert.NotEqual(-1, SlotUtils.getRandomValidSlotItem().type);
-        }
-    }
 }

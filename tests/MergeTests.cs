@@ -53,7 +53,9 @@ public class MergeTests
         host.Run("drag gunItem5 img_trash");
         host.Run("tap yesbutton");
         Assert.Equal(-1, Board[5]);
-        Assert.DoesNotContain("gunItem5/imgLvBg", host.Run("wait 0.5"));
+        string screen = host.Run("wait 0.5");
+        Assert.DoesNotContain("gunItem5/imgLvBg", screen);
+        Assert.Contains("moneybg/Text_earnings \"4/s\"", screen);   // the two level-1 guns left
     }
 
     [Fact]

@@ -131,6 +131,12 @@ public class ShopTests
         Assert.Equal(185, Global.gPlayerData.iOwnDiamond);
     }
 
+    /// <summary>The sign-in date as the save keeps it, yyyyMMdd.</summary>
+    private static int Date(DateTime d)
+    {
+        return d.Year * 10000 + d.Month * 100 + d.Day;
+    }
+
     [Fact]
     public void SignInOnDayOneAndDaySeven()
     {
@@ -141,7 +147,7 @@ public class ShopTests
         screen = host.Run("tap bottom_btns/signInButton");
         Assert.Equal(10, Global.gPlayerData.iOwnDiamond);
         Assert.Equal(2, Global.gPlayerData.signInDays);
-        Assert.Equal(DateTime.Now.Day, Global.gPlayerData.signInTimeDay);
+        Assert.Equal(Date(DateTime.Now), Global.gPlayerData.signInTimeDay);
         Assert.Contains("panel/Item1/rewardbg/num \"已领取\"", screen);
         Assert.Contains("bottom_btns/signInButton button(disabled)", screen);
         host.Run("wait 0.8");
@@ -149,12 +155,37 @@ public class ShopTests
 
         // 第 7 天: 昨天领了第 6 天; 看视频双倍领取
         Global.gPlayerData.signInDays = 7;
-        Global.gPlayerData.signInTimeDay = DateTime.Now.AddDays(-1).Day;
+        Global.gPlayerData.signInTimeDay = Date(DateTime.Now.AddDays(-1));
         host.Run("tap expandBg/btn_expand");
         host.Run("tap SidePage/Image/btn_checkin");
         screen = host.Run("tap bottom_btns/doubleButton");
         Assert.Equal(10 + 40, Global.gPlayerData.iOwnDiamond);
         Assert.Contains("panel/Item7/rewardbg/num \"已领取\"", screen);
+    }
+
+    [Fact]
+    public void SignInOpensAgainOnTheSameDayOfAnotherMonth()
+    {
+        Host host = World.Returning(d => d.signInTimeDay = Date(DateTime.Now.AddYears(-1)));
+        host.Run("tap expandBg/btn_expand");
+        string screen = host.Run("tap SidePage/Image/btn_checkin");
+        Assert.Contains("bottom_btns/signInButton button", screen);
+        Assert.DoesNotContain("bottom_btns/signInButton button(disabled)", screen);
+    }
+
+    [Fact]
+    public void TheShopOpensOnTheTabLastChosen()
+    {
+        Host host = World.Returning();
+        string shop = host.Run("tap btn_shop");
+        Assert.Contains("GunsScrollView/item0", shop);
+        Assert.DoesNotContain("OtherScrollView", shop);
+        host.Run("tap tabbg/OtherText");
+        host.Run("tap btnClose");
+        host.Run("wait 1");
+        shop = host.Run("tap btn_shop");
+        Assert.Contains("OtherScrollView/item0", shop);
+        Assert.DoesNotContain("GunsScrollView", shop);
     }
 
     [Fact]

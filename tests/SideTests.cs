@@ -30,14 +30,16 @@ public class SideTests
     {
         Host host = World.Returning(p => { p.iPassStage = 30; p.slotMoney = 1; });
         host.Run("tap midNode/btn_lottery");
-        Assert.Contains("node_layout/SlotBonusTipsItem(Clone)(Clone)[4]/txt_num \"x5\"", host.Run("look"));
+        string screen = host.Run("look");
+        Assert.Contains("node_layout/SlotBonusTipsItem(Clone)(Clone)[4]/txt_num \"x5\"", screen);
+        Assert.Contains("buttons/btn_coin_slot/text_coin_num \"1\"", screen);
         string spinning = host.Run("tap buttons/btn_coin_slot");
         // The coin is spent, so the free button shows, disabled while the reels roll.
         Assert.Contains("buttons/btn_ad_slot button(disabled)", spinning);
         Assert.Equal(0, Global.gPlayerData.slotMoney);
         int physical = Global.gPlayerData.physical;
 
-        string screen = host.Run("wait " + (GameDefine.SlotActionTime + 0.5f));
+        screen = host.Run("wait " + (GameDefine.SlotActionTime + 0.5f));
         Assert.Contains("titleText(Clone)/Text \"恭喜中奖啦！\"", screen);
         // The first spin ever wins: every reel stops on the prize's sprite, and that row pays.
         Transform reel = Host.Find("img_slot_bg/img_mask0/node_content").transform;

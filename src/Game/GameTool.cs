@@ -22,9 +22,9 @@ namespace Game
             {
                 val += "0";
             }
-            if (coin >= 100000000000000000000000000M)
+            if (coin >= 1000000000000000000000000000M)
             {
-                result = (coin / 100000000000000000000000000M).ToString(val) + "ae";
+                result = (coin / 1000000000000000000000000000M).ToString(val) + "ae";
             }
             else if (coin >= 1000000000000000000000000M)
             {

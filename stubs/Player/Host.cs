@@ -20,7 +20,8 @@ public class Host
     {
         EngineHost.Reset();
         // A fresh world is a new launch of the app: the game's statics that hold the old world's
-        // objects (event handlers, the effect/cell template cache, the guide flag) start afresh.
+        // objects (event handlers, the effect/cell template cache, the guide flag, the shop's tab)
+        // start afresh.
         foreach (object hub in new object[] { GameEvents.common, GameEvents.uiEvent })
         {
             object fresh = Activator.CreateInstance(hub.GetType());
@@ -31,6 +32,7 @@ public class Host
         }
         typeof(Game.ResourceMgr).GetField("g_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         UIGuide.isOnShow = false;
+        UIShop.m_ShopTabType = ShopTabType.GunsTab;
         Scenes.Register();
         EngineHost.LoadScene(scene);
         EngineHost.Frame();

@@ -15,12 +15,14 @@ public static class Program
             try
             {
                 Console.Write(host.Run(line));
-                Console.WriteLine("--");
             }
             catch (ArgumentException e)
             {
+                // A line that can't run: the error, then the screen as it stands.
                 Console.WriteLine("? " + e.Message);
+                Console.Write(Host.Screen());
             }
+            Console.WriteLine("--");
         }
         return 0;
     }
