@@ -16,7 +16,7 @@ public static class Program
             {
                 Console.Write(host.Run(line));
             }
-            catch (ArgumentException e)
+            catch (Exception e) when (e is ArgumentException || e is FormatException)
             {
                 // A line that can't run: the error, then the screen as it stands.
                 Console.WriteLine("? " + e.Message);
