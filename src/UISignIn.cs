@@ -165,7 +165,7 @@ public class UISignIn : UIPage
     {
         Global.gPlayerData.signInDays += 1;
         // The whole date is stored as yyyyMMdd, e.g. 20261214.
-        Global.gPlayerData.signInTimeDay = DateTime.Now.Year * 10000 + DateTime.Now.Month * 100 + DateTime.Now.Day;
+        Global.gPlayerData.signInTimeDay = Today();
         RefreshUI();
     }
 
@@ -205,6 +205,15 @@ public class UISignIn : UIPage
     }
 
     /// <summary>
+    /// 今天的日期 yyyyMMdd，签到时间按这个存
+    /// </summary>
+    private static int Today()
+    {
+        DateTime now = DateTime.Now;
+        return now.Year * 10000 + now.Month * 100 + now.Day;
+    }
+
+    /// <summary>
     /// Returns true when the stored date (yyyyMMdd) is today's. A stored 0 means the player
     /// never signed in.
     /// </summary>
@@ -215,7 +224,7 @@ public class UISignIn : UIPage
             return false;
         }
 
-        if (Global.gPlayerData.signInTimeDay == DateTime.Now.Year * 10000 + DateTime.Now.Month * 100 + DateTime.Now.Day)
+        if (Global.gPlayerData.signInTimeDay == Today())
         {
             return true;
         }
