@@ -135,8 +135,8 @@ public class ShopItem : ItemCell
         // updating its button.
         if (btnState == 0)
         {
-            // The handler is added again on every coin-state update, so it can be registered more
-            // than once.
+            // Removed first, so a row refreshed again in this state keeps a single handler.
+            GameEvents.uiEvent.RefreshOwnMoneyText -= refreshBuyClick;
             GameEvents.uiEvent.RefreshOwnMoneyText += refreshBuyClick;
         }
         else

@@ -69,8 +69,8 @@ public class UICoinExchange : UIPage
 
     void OnSubtractBtnClick(String obj)
     {
-        // The text must parse as an int here.
-        var curInputCount = int.Parse(_InputField.text);
+        // Unparsable text counts as 0, as in OnInputFieldChanged.
+        int.TryParse(_InputField.text, out var curInputCount);
         // Stops at 0; plus has no upper limit. Button and cost refresh through onValueChanged.
         if (curInputCount <= 0)
         {
@@ -82,16 +82,16 @@ public class UICoinExchange : UIPage
 
     void OnPlusBtnClick(String obj)
     {
-        var curInputCount = int.Parse(_InputField.text);
+        int.TryParse(_InputField.text, out var curInputCount);
         curInputCount += 1;
         _InputField.text = curInputCount.ToString();
     }
 
     void OnExchangeBtnClick(String obj)
     {
-        var curInputCount = int.Parse(_InputField.text);
-        // The multiplication is int math, so counts above 214748 overflow before the conversion.
-        var curCostMoneyCount = (MoneyData)(curInputCount * CostMoney);
+        int.TryParse(_InputField.text, out var curInputCount);
+        // MoneyData math, so a large count does not overflow.
+        var curCostMoneyCount = (MoneyData)curInputCount * CostMoney;
         // Zero or negative counts do nothing.
         if (curInputCount > 0)
         {
@@ -134,7 +134,7 @@ public class UICoinExchange : UIPage
             _InputField.text = "0";
             return;
         }
-        var curCostMoneyCount = (MoneyData)(curInputCount * CostMoney);
+        var curCostMoneyCount = (MoneyData)curInputCount * CostMoney;
         if (curCostMoneyCount > Global.gPlayerData.nOwnMoney)
         {
             _ExchangeBtn.interactable = false;

@@ -90,8 +90,12 @@ public class ShopTests
         host.Run("tap OtherScrollView/item1/BuyBtn");   // 折扣 lv.1 要 8 个代币
         Assert.True(PageMgr.isPageVisible<UICoinExchange>());
         Assert.False(PageMgr.isPageVisible<UIMainMenu>());
+        // 30 万个要 30 亿, 钱不够
+        string screen = host.Run("type CenterNumBox/InputField 300000");
+        Assert.Contains("Image/CurCostMoneyText \"3,000M\"", screen);
+        Assert.Contains("ExchangeBtn button(disabled)", screen);
 
-        string screen = host.Run("tap CenterNumBox/maxBtn");
+        screen = host.Run("tap CenterNumBox/maxBtn");
         Assert.Contains("CenterNumBox/InputField input \"8\"", screen);
         Assert.Contains("Image/CurCostMoneyText \"80,000\"", screen);
         host.Run("tap CenterNumBox/plusBtn");
@@ -183,7 +187,10 @@ public class ShopTests
         host.Run("tap tabbg/OtherText");
         host.Run("tap btnClose");
         host.Run("wait 1");
+        Func<int> rows = () => GameEvents.uiEvent.RefreshOwnMoneyText.GetInvocationList().Count(d => d.Target is ShopItem);
+        int handlers = rows();
         shop = host.Run("tap btn_shop");
+        Assert.Equal(handlers, rows());
         Assert.Contains("OtherScrollView/item0", shop);
         Assert.DoesNotContain("GunsScrollView", shop);
     }
