@@ -443,7 +443,7 @@ public class UIMainMenu_bak : UIPage
             if (Global.gPlayerData.reducePhysical())
             {
                 Global.gPlayerData.buyStage();
-                PageMgr.ClosePage<UIMainMenu>();
+                PageMgr.ClosePage<UIMainMenu_bak>();
                 GameEvents.uiEvent.StartGame(Global.gPlayerData.iUnlockStage);
             }
             else
@@ -453,7 +453,7 @@ public class UIMainMenu_bak : UIPage
         }
         else
         {
-            PageMgr.ClosePage<UIMainMenu>();
+            PageMgr.ClosePage<UIMainMenu_bak>();
             GameEvents.uiEvent.StartGame(Global.gPlayerData.iUnlockStage);
         }
     }

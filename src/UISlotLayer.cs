@@ -358,7 +358,12 @@ public class UISlotLayer : UIPage
     {
         Debug.Log("onBtnGetFreeSlot");
 
-        doGetLotteryOnce();
+        ThirdPartMgr.ShowRewardedAd((isSuc) => {
+            if (isSuc)
+            {
+                doGetLotteryOnce();
+            }
+        });
     }
 
     /// <summary>

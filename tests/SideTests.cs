@@ -25,6 +25,20 @@ public class SideTests
         return Host.Find(path).GetComponent<Text>().text;
     }
 
+    /// <summary>Runs a test on an Android phone (UNITY_PLATFORM), where a video answers on a later frame.</summary>
+    private static void OnAndroid(Action test)
+    {
+        Environment.SetEnvironmentVariable("UNITY_PLATFORM", "Android");
+        try
+        {
+            test();
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("UNITY_PLATFORM", null);
+        }
+    }
+
     [Fact]
     public void SlotSpinWithACoinPaysItsRowsPrize()
     {
@@ -59,6 +73,20 @@ public class SideTests
         host.Run("tap buttons/btn_ad_slot");
         Assert.Contains("\"恭喜中奖啦！\"", host.Run("wait " + (GameDefine.SlotActionTime + 0.5f)));
         Assert.Equal(0, SlotUtils.continueSlotEmptyNum);
+    }
+
+    [Fact]
+    public void OnAndroidTheFreeSpinWaitsForTheVideo()
+    {
+        OnAndroid(() =>
+        {
+            Host host = World.Returning(p => p.iPassStage = 30);
+            host.Run("tap midNode/btn_lottery");
+            Assert.Contains("buttons/btn_ad_slot button", host.Run("tap buttons/btn_ad_slot"));
+            Assert.Equal(0, Global.gPlayerData.slotNum);
+            Assert.Contains("buttons/btn_ad_slot button(disabled)", host.Run("wait 0.1"));
+            Assert.Equal(1, Global.gPlayerData.slotNum);
+        });
     }
 
     [Fact]
@@ -125,6 +153,16 @@ public class SideTests
         Assert.Equal(103, Global.gPlayerData.judgeLevel);
         Assert.DoesNotContain("UIJudge", screen);
         Assert.DoesNotContain("btn_judge", screen);
+    }
+
+    [Fact]
+    public void OldMenuStartGameClosesItself()
+    {
+        Host host = World.Returning(p => p.iUnlockStage = 1);   // 已通关第 1 关: 花体力开新关
+        ShowOldMenu(host);
+        host.Run("tap bottomNode/btn_startGame");
+        Assert.Equal(2, Global.gPlayerData.iUnlockStage);
+        Assert.False(PageMgr.isPageVisible<UIMainMenu_bak>());
     }
 
     [Fact]
