@@ -194,6 +194,10 @@ public class ThirdPartAds : MonoBehaviour
         if (!isEnd)
         {
             PageMgr.GetPage<UIWaitAd>().HideAndShowText();
+            if (cb != null)
+            {
+                cb(false);
+            }
         }
         else
         {
@@ -247,6 +251,11 @@ public class ThirdPartAds : MonoBehaviour
             case SDK.MiniSdk.SdkEventType.RewardedVideoPlayFailed://播放视频失败，重新加载视频
                 Utils.DebugLogger.GetInstance().Log("[广告加载失败，重新加载]");
                 m_miniSdk.RequestRewardedVideo();
+                if (rewardedAdFinish != null)
+                {
+                    rewardedAdFinish(false);
+                    rewardedAdFinish = null;
+                }
                 break;
             case SDK.MiniSdk.SdkEventType.RewardedVideoClosed:
                 m_miniSdk.RequestRewardedVideo();
