@@ -9,10 +9,14 @@ public class ShakePhone
 
     /// <summary>
     /// Calls DoVibrate on the current Android activity, which must define that method taking (long,
-    /// long, bool). The activity is looked up once and then reused.
+    /// long, bool). The activity is looked up once and then reused. Other platforms do nothing.
     /// </summary>
     static void DoAndroidShake(long waitTime, long doTime, bool isCircle)
     {
+        if (Application.platform != RuntimePlatform.Android)
+        {
+            return;
+        }
         if (m_class == null)
         {
             AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");

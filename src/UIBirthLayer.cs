@@ -100,6 +100,10 @@ public class UIBirthLayer : UIPage {
         {
             _textQuestion.text = cell.text;
         }
+        else
+        {
+            return;
+        }
         // Button index i shows answer0(i+1).
         for (int i = 0; i < 3; i++)
         {

@@ -56,9 +56,9 @@ public class UIBirthResult : UIPage
         ChildType type = (ChildType)m_data;
         // Every Refresh rolls a new child.
         Config.childCell info = BirthUtils.getRandomChild(type);
+        _child = info;
         if (null != info)
         {
-            _child = info;
             _imgHead.sprite = Game.ResourceMgr.LoadSprite("UIAtlas/judge/baby/baby_" + info.img);
         }
     }

@@ -142,7 +142,7 @@ public class UIMarryLayer : UIPage
                 x => orignPos = x,
                 new Vector2(orignPos.x, orignPos.y - 50),
                 0.5f
-            ).SetEase(Ease.InSine).SetLoops(-1, LoopType.Yoyo);
+            ).SetEase(Ease.InSine).SetLoops(-1, LoopType.Yoyo).SetDelay(delay);
 
             // The tween drives a local Vector2 copy, so each update has to write it back to the
             // transform.
