@@ -65,11 +65,12 @@ public class UIGuide : UIPage {
 
     public override void Hide() {
         base.Hide();
-        // From step 4 the guide has reparented objects, and they are put back under their saved
-        // parents when it hides.
-        if (Global.gPlayerData.guideStep >= 4) {
+        // From step 4 the guide may have reparented objects, and they are put back under their saved
+        // parents when it hides; the finger loops stop, and the next Refresh starts them again.
+        if (Global.gPlayerData.guideStep >= 4 && _objList != null) {
             EndLastGuide();
         }
+        KillMergeGuideTweens();
         isOnShow = false;
 
     }
@@ -292,9 +293,13 @@ public class UIGuide : UIPage {
 
     /// <summary>
     /// Killing the tweens also drops their OnComplete callbacks, which is what breaks the
-    /// loopFingerGuide chain.
+    /// loopFingerGuide chain; the endless finger loop of curTween stops too.
     /// </summary>
     private void KillMergeGuideTweens() {
+        if (curTween != null) {
+            curTween.Kill();
+            curTween = null;
+        }
         if (_curFadeInTween != null) {
             _curFadeInTween.Kill();
             _curFadeInTween = null;

@@ -79,6 +79,24 @@ public class PuzzleTests
     }
 
     [Fact]
+    public void AStageClearedWhileTheMergeGuideWaitsGoesBackToTheMainMenu()
+    {
+        // A player who left the guide's merge steps for the stages: the game screen shows the guide without objects.
+        Host host = World.Returning(p => { p.iPassStage = 2; p.iUnlockStage = 2; p.guideStep = 5; });
+        host.Run("tap midNode/mergeBg/btn_startGame");
+        host.Run("wait 2");
+        for (int i = 0; i < 20 && !PageMgr.isPageVisible<UILevelClear>(); i++)
+        {
+            host.Run("tap btn_help");
+            host.Run("wait 1");
+        }
+        host.Run("tap base/buttons/acceptbtn");
+        host.Run("wait 1");
+        Assert.True(PageMgr.isPageVisible<UIMainMenu>());
+        Assert.False(UIGuide.isOnShow);
+    }
+
+    [Fact]
     public void StartCostsOneEnergyAndTheRewardGunGoesOnTheMergeBoard()
     {
         Host host = Stage2();
