@@ -141,6 +141,7 @@ public class PuzzleTests
         Assert.Equal(Color.red, Word(48).color);
         Assert.Equal(Color.red, Word(21).color);
         Assert.Equal(plain, Word(39).color);
+        Host.Find("matrix").GetComponent<MatrixCtrl>().PlayShakeAni();
         string s = Put(host, "空");
         Assert.Contains(Cell(22) + "/wordTxt \"空\"", s);
         Assert.Equal(1, Global.gPlayerData.iPassStage);

@@ -57,7 +57,7 @@ namespace Game
         private List<AutoFocusItem> staticAutoFocusItem = new List<AutoFocusItem>();    // 静态自动焦点
 
         //抖动动画组件
-        private Animator shakeCameraAni;
+        [SerializeField] private Animator shakeCameraAni;
 
 
         //记录是否在移动动画
