@@ -87,7 +87,7 @@ namespace Config
             AllData.Add("12", new levelCell("第12关", new int[]{45,46,47,48}, 1,342,1));
             AllData.Add("13", new levelCell("第13关", new int[]{49,50,51,52}, 1,359,1));
             AllData.Add("14", new levelCell("第14关", new int[]{53,54,55,56}, 1,377,1));
-            AllData.Add("15", new levelCell("第15关", new int[]{57,58,59,40}, 1,396,1));
+            AllData.Add("15", new levelCell("第15关", new int[]{57,58,59,60}, 1,396,1));
             AllData.Add("16", new levelCell("第16关", new int[]{61,62,63,64}, 1,416,1));
             AllData.Add("17", new levelCell("第17关", new int[]{65,66,67,68}, 1,437,1));
             AllData.Add("18", new levelCell("第18关", new int[]{69,70,71,72}, 1,458,1));
