@@ -374,10 +374,10 @@ public class EditorUIMain : UIPage
                 layoutItem.idiom = curIdiom;
             }
 
-            // Re-sorting inside the loop moves slots with the most already-filled crossing letters
-            // to the front, so later iterations fill the most constrained slots first; items
-            // already filled may also be moved past i.
-            layoutIdiomList.Sort((left, right) => 
+            // Re-sorting the slots after i moves those with the most already-filled crossing
+            // letters to the front of the rest, so later iterations fill the most constrained slots
+            // first; the filled slots up to i keep their places.
+            layoutIdiomList.Sort(i + 1, layoutIdiomList.Count - i - 1, Comparer<LayoutIdiomItem>.Create((left, right) => 
             {
                 List<IdiomPosWord> leftWordList = EditorlUtil.getExistWordsInIdiomPos(layoutIdiomList, left,false);
                 List<IdiomPosWord> rightWordList = EditorlUtil.getExistWordsInIdiomPos(layoutIdiomList, right,false);
@@ -395,7 +395,7 @@ public class EditorUIMain : UIPage
                 }
 
                 return -1;
-            } );
+            } ));
         }
 
         return flag;
