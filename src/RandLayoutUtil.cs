@@ -27,7 +27,6 @@ public class RandLayoutUtil
 
     public static void generateStageIdiomLayout(bool isFirst = true)
     {
-        isFirst = true;
         LayoutIdiomItem item = null;
         if (isFirst)
         {
@@ -41,12 +40,13 @@ public class RandLayoutUtil
         else
         {
             item = _layoutIdiomList[0];
+            _layoutIdiomList.RemoveRange(1, _layoutIdiomList.Count - 1);
         }
         bool isOk = recursiveFillNextIdiomLayout(item);
         if (isOk == false)
         {
-            // Repeats until recursiveFillNextIdiomLayout reports the target count. Idioms already
-            // in _layoutIdiomList are kept between attempts.
+            // Repeats until recursiveFillNextIdiomLayout reports the target count. Each attempt
+            // keeps only the first idiom of _layoutIdiomList.
             generateStageIdiomLayout(false);
         }
     }
@@ -144,7 +144,7 @@ public class RandLayoutUtil
 
         relateIdiomNum = Math.Min(recommendIdiomNum, relateIdiomNum);
         List<int> idiomIndexList = CSUtils.randomArrayItems<int>(_idiomIndexList, relateIdiomNum);
-        for (int i = 0; i < idiomIndexList.Count; i++)
+        for (int i = 0; i < idiomIndexList.Count && _layoutIdiomList.Count < _idiomNum; i++)
         {
             int index = idiomIndexList[i];
             Vector2 gridPos = getGridPosWithIdiomIndex(item, index);
