@@ -29,8 +29,8 @@ namespace Game
                 // local to the object's current parent.
                 t.localPosition = vPos;
                 
-                t.forward = vDir;
                 t.localRotation = Quaternion.identity;
+                t.forward = vDir;
 
                 PlayEffect scrEffectCtrl = t.gameObject.AddMissingComponent<PlayEffect>();
                 // Assigned on every spawn, replacing any callback left on a reused object.
