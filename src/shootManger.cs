@@ -38,13 +38,13 @@ public class shootManger : MonoBehaviour
         {
             _inst = this;
         }
-        GameEvents.uiEvent.StartGame = StartGame;
+        GameEvents.uiEvent.StartGame = _inst.StartGame;
         _idiomMgr = new IdiomCreateMgr();
     }
 
     void OnDestroy()
     {
-        _inst = null;
+        if (_inst == this) _inst = null;
     }
     private void StartGame(int stage)
     {
