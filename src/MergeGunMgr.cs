@@ -95,10 +95,13 @@ public class MergeGunMgr : MonoBehaviour
         {
             //高亮引导
             List<GameObject> items = IsHaveSameGunIdItem();
-            // IsHaveSameGunIdItem returns null when no pair matches, so this would throw on these
-            // guide steps without a matching pair on the board.
-            items.AddRange(GunItemDrag.AllListGame);
-            PageMgr.ShowPage<UIGuide>(items);
+            // IsHaveSameGunIdItem returns null when no pair matches; the guide then stays hidden
+            // until the player's next merge advances it.
+            if (items != null)
+            {
+                items.AddRange(GunItemDrag.AllListGame);
+                PageMgr.ShowPage<UIGuide>(items);
+            }
         }
         else if (Global.gPlayerData.getIsGuideSetp(5))
         {
@@ -315,11 +318,11 @@ public class MergeGunMgr : MonoBehaviour
                     PageMgr.ClosePage<UIGuide>();
                 List<GameObject> nextItems = IsHaveSameGunIdItem();
 
-                // Throws if no matching pair exists at step 6, because IsHaveSameGunIdItem returns
-                // null.
-                nextItems.AddRange(GunItemDrag.AllListGame);
+                // With no matching pair left IsHaveSameGunIdItem returns null: the step advances
+                // but the guide is not shown until the next merge.
+                nextItems?.AddRange(GunItemDrag.AllListGame);
 
-                GuideMgr.Inst.nextGuide(true, true, nextItems);
+                GuideMgr.Inst.nextGuide(nextItems != null, true, nextItems);
 
                 ThirdPartEventTool.TD_NormalEvent(ThirdPartEventType.guide_step6);
 

@@ -1115,10 +1115,11 @@ public class UIMainMenu : UIPage
                                 PageMgr.ClosePage<UIGuide>();
                             }
                             // During the buy guide step, the guide is given matching guns plus the
-                            // dragged items, so it can point at a pair to merge next.
+                            // dragged items, so it can point at a pair to merge next. With no pair
+                            // the step advances and the guide shows again at the next merge.
                             List<GameObject> list = _mergeGunMgr.IsHaveSameGunIdItem();
-                            list.AddRange(GunItemDrag.AllListGame);
-                            GuideMgr.Inst.nextGuide(true, true, list);
+                            list?.AddRange(GunItemDrag.AllListGame);
+                            GuideMgr.Inst.nextGuide(list != null, true, list);
                             ThirdPartEventTool.TD_NormalEvent(ThirdPartEventType.guide_step5);
                         }
                         

@@ -200,4 +200,38 @@ public class MergeTests
         host.Run("wait 1.5");
         Assert.True(PageMgr.isPageVisible<UIGameLayer>());
     }
+
+    [Fact]
+    public void WithNoPairOnTheBoardTheMergeGuideWaitsForTheNextMerge()
+    {
+        int errors = 0;
+        UnityEngine.LogCallback count = (text, stack, type) => errors += type == UnityEngine.LogType.Exception ? 1 : 0;
+        UnityEngine.Application.logMessageReceived += count;
+        try
+        {
+            // The buy step with one level-3 gun: each bought level-1 gun leaves no pair.
+            string save = World.NewSaveFolder();
+            Host host = World.Returning(d => { d.guideStep = 5; d.iMaxLockedGunId = 3; Fill(d, 3); }, save);
+            host.Run("tap btn_onekey_buy");
+            Assert.Equal(6, Global.gPlayerData.guideStep);
+            host.Run("tap btn_onekey_buy");
+            int[] ones = Enumerable.Range(0, 12).Where(i => Board[i] == 1).ToArray();
+            host.Run($"drag gunItem{ones[0]} gunItem{ones[1]}");   // leaves a 3 and a 2
+            Assert.Equal(7, Global.gPlayerData.guideStep);
+            Assert.False(PageMgr.isPageVisible<UIGuide>());
+            host.Run("quit");
+            host = World.Start("Login", save);
+            host.Run("wait 1");
+            host.Run("tap btn_onekey_buy");
+            host.Run("tap btn_onekey_buy");
+            ones = Enumerable.Range(0, 12).Where(i => Board[i] == 1).ToArray();
+            host.Run($"drag gunItem{ones[0]} gunItem{ones[1]}");
+            Assert.Contains("UIGuide(Clone)/mergeTxt \"快去答题吧\"", host.Run("wait 0.5"));
+        }
+        finally
+        {
+            UnityEngine.Application.logMessageReceived -= count;
+        }
+        Assert.Equal(0, errors);
+    }
 }
