@@ -207,7 +207,7 @@ public struct MoneyData
     /// </summary>
     public static MoneyData operator *(MoneyData a, float b)
     {
-        string bstr= (b * 1000000.0f).ToString("F1");
+        string bstr= (b * 1000000.0f).ToString("F1", System.Globalization.CultureInfo.InvariantCulture);
         int index = bstr.IndexOf(".");
         if (index!= -1)
         {
@@ -231,7 +231,7 @@ public struct MoneyData
 
     public static MoneyData operator *(float b, MoneyData a)
     {
-        string bstr = (b * 1000000.0f).ToString("F1");
+        string bstr = (b * 1000000.0f).ToString("F1", System.Globalization.CultureInfo.InvariantCulture);
         int index = bstr.IndexOf(".");
         if (index != -1)
         {

@@ -28,6 +28,18 @@ public class MoneyDataTests
         Assert.Equal("-30", ((MoneyData)10 * -3).ToString());
         Assert.Equal("20", ((MoneyData)"100" / (MoneyData)"5").ToString());
         Assert.Equal("0", ((MoneyData)"3" / (MoneyData)"5").ToString());
+        // A phone whose language writes a decimal comma.
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            Assert.Equal("375", ((MoneyData)250 * 1.5f).ToString());
+            Assert.Equal("375", (1.5f * (MoneyData)250).ToString());
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]
