@@ -35,11 +35,10 @@ public class IData
 
         for (int id = 1; id < iRow; id++)
         {
-            // Blank rows are skipped and take nothing off DataRow, the count of data rows.
+            // Blank rows are skipped and not counted in DataRow, the count of data rows.
             if (GridLines[id][0] == "\n" || GridLines[id][0] == "")
             {
-                iRow--;
-                DataRow = iRow - 1;
+                DataRow--;
                 continue;
             }
 

@@ -167,6 +167,25 @@ public class DataAndPoolTests
         Assert.Equal(10, BubbleData.Instance.GetSingleScore(1));
         Assert.Equal(2, BubbleData.Instance.GetDataRow());
         Assert.Equal("", BubbleData.Instance.GetSpriteName(9));
+
+        // The same table with a blank line between its two rows.
+        string res = World.NewSaveFolder();
+        System.IO.Directory.CreateDirectory(System.IO.Path.Combine(res, "Data"));
+        System.IO.File.WriteAllText(System.IO.Path.Combine(res, "Data", "BubbleData.csv"), "id,SpriteName,SingleScore\r\n1,bubble_red,10\r\n\r\n2,bubble_blue,25");
+        Environment.SetEnvironmentVariable("UNITY_RESOURCES_PATH", res);
+        try
+        {
+            World.Empty();
+            BubbleData.Instance.Refresh();
+            Assert.Equal("bubble_blue", BubbleData.Instance.GetSpriteName(2));
+            Assert.Equal(2, BubbleData.Instance.GetDataRow());
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("UNITY_RESOURCES_PATH", null);
+            World.Empty();
+            BubbleData.Instance.Refresh();
+        }
     }
 
     [Fact]
