@@ -58,20 +58,18 @@ public class CSUtils
     public static int randomInt(int min, int max)
     {
         int x = max - min;
-        // A new time-seeded Random per call can repeat the same value when called in quick
-        // succession.
-        System.Random random = new System.Random();
+        // Each call seeds its own Random from a new Guid, so calls in quick succession differ.
+        System.Random random = new System.Random(Guid.NewGuid().GetHashCode());
         double value = random.NextDouble();
-        // Rounding makes max reachable but gives each end half the weight of an inner value; min
-        // 0, max 2 yields 0, 1, 2 about 25%, 50%, 25%.
-        return (int)System.Math.Round(min + value * x);
+        // value is below 1, so each of the x + 1 values from min to max has the same weight.
+        return min + (int)(value * (x + 1));
 
     }
 
     public static double randomFloat(double min, double max)
     {
         double x = max - min;
-        System.Random random = new System.Random();
+        System.Random random = new System.Random(Guid.NewGuid().GetHashCode());
         double value = random.NextDouble();
         return min + value * x;
     }
@@ -157,7 +155,11 @@ public class CSUtils
     public static List<int> Str2IntList(string str, char delimiter = ',')
     {
        
-        // Empty input is not special-cased here, so "" yields a list holding a single 0.
+        // As in Str2IntArray, the empty string gives an empty list.
+        if (str == string.Empty)
+        {
+            return new List<int>();
+        }
         int tmp = -1;
         //解f8析字符串
         string[] array = str.Split(delimiter);

@@ -214,7 +214,8 @@ public class GunItem
 
 	private void boxClick(GameObject go)
 	{
-		if (!isBoxState)
+		// curBoxTw is cleared by the first open, so a tap during the shake does not open it again.
+		if (!isBoxState || curBoxTw == null)
 		{
 			return;
 		}
@@ -223,6 +224,7 @@ public class GunItem
 		if (curBoxTw != null)
 		{
 			curBoxTw.Kill();
+			curBoxTw = null;
 		}
 		if (scaleBoxTw != null)
 		{
@@ -509,7 +511,7 @@ public class GunItem
 			num2 = x;
 		}, vector2.y, 0.1f).OnUpdate(delegate
 		{
-			gunIcon.rectTransform.anchoredPosition = vector2;
+			gunIcon.rectTransform.anchoredPosition = new Vector2(vector2.x, num2);
 		}).SetEase(Ease.InQuad)
 			.OnComplete(delegate
 			{

@@ -435,7 +435,7 @@ public class UIMainMenu : UIPage
         // any visible flyer is sent away.
         if (Global.gPlayerData.UFOBonusTime == 0)
         {
-            Global.gPlayerData.ShowUFOBonusTime += GameDefine.ShowUFOBounsTime;
+            Global.gPlayerData.ShowUFOBonusTime = GameDefine.ShowUFOBounsTime;
             UFOParObject.SetActive(true);
         }
         else
@@ -1089,8 +1089,7 @@ public class UIMainMenu : UIPage
         // The price is recomputed here rather than taken from _curNeedBuyMoneyData. It uses the
         // same formula as RefreshBuyGunBtn.
         MoneyData pirce = PowerUpMgr.getShopPirce(_curGunId) * (1 - Global.gPlayerData.GetTotalBuffValue((int)FuncParser.Magic.shop_pirce_ratio));
-        // The comparison is strict, so having exactly the price is not enough to buy.
-        if (Global.gPlayerData.nOwnMoney > pirce)
+        if (Global.gPlayerData.nOwnMoney >= pirce)
         {
             _mergeGunMgr.CreateItem(_curGunId, CreateGunType.OneKeyBuy,
                 (GunItem item) =>

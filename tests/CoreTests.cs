@@ -86,7 +86,7 @@ public class UtilityTests
     {
         Assert.Equal(new[] { 1, 0, 2 }, CSUtils.Str2IntArray("1,,2"));
         Assert.Empty(CSUtils.Str2IntArray(""));
-        Assert.Equal(new List<int> { 0 }, CSUtils.Str2IntList(""));
+        Assert.Empty(CSUtils.Str2IntList(""));
         Assert.Equal(new List<int> { 3, 4 }, CSUtils.Str2IntList("3|4", '|'));
         Assert.Throws<FormatException>(() => CSUtils.Str2Int("x"));
         Assert.Equal("62:05", CSUtils.ChageSecondsToMinutes(3725));

@@ -17,7 +17,8 @@ public class GamePrefabPool : MonoBehaviour
 			tran = CreateNew(eType, BasePath);
 			CacheDict.Add(eType, tran);
 		}
-		return PoolHelper.Inst.Spawn(tran);
+		// A missing prefab gives null, which the callers check.
+		return tran == null ? null : PoolHelper.Inst.Spawn(tran);
 	}
     public void RecycleGameObj(string eType, Transform tran, float delayTime )
     {
@@ -42,7 +43,7 @@ public class GamePrefabPool : MonoBehaviour
 			pObj.SetActive(false);
             return pObj.transform;
 		}
-        return pObj.transform;
+        return null;
 	}
 
 

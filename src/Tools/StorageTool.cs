@@ -65,7 +65,7 @@ namespace Tools
             {
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new LocalDataBinder(typeof(T).Assembly);
-                FileStream file = File.Open(dataPath, FileMode.Open);
+                using FileStream file = File.Open(dataPath, FileMode.Open);
 
                 model = (T)bf.Deserialize(file);
 
@@ -82,7 +82,7 @@ namespace Tools
                 File.Delete(dataPath);    
             }
             // Saving needs no binder, because the type check only matters when reading.
-            FileStream file = File.Create(dataPath);
+            using FileStream file = File.Create(dataPath);
 
             BinaryFormatter bf = new BinaryFormatter();
 
