@@ -152,9 +152,6 @@ public class UIGuide : UIPage {
 
     void idiomFingerAction(GuideData data) {
         KillMergeGuideTweens();
-        if (curTween != null) {
-            curTween.Kill();
-        }
         // The finger is placed at the end point first so its start can be read in anchored space.
         fingerImg.rectTransform.anchoredPosition = data.fingerEndWorldPos;
         Vector2 startPos = fingerImg.rectTransform.anchoredPosition;
@@ -176,9 +173,6 @@ public class UIGuide : UIPage {
         // Steps 4, 6 and 7 need at least two objects in _objList for the move from the first to
         // the second.
         if(guideStep == 4 || guideStep == 6 || guideStep == 7) {
-            if (curTween != null) {
-                curTween.Kill();
-            }
             loopFingerGuide(objList[0], objList[1]);
         }
         else if (guideStep == 5) {
