@@ -41,7 +41,7 @@ public class PlayerData
     //玩家已获得枪的数量
     public int iOwnDiamond;
     public int iOwnCoin;
-    public MoneyData nOwnMoney = (MoneyData)20000;
+    public MoneyData nOwnMoney = 20000;
     public int signInTimeDay;
     public int signInDays = 1;
     //已经签到的次数 最多10次
@@ -158,7 +158,7 @@ public class PlayerData
         MoneyData oldMoney = nOwnMoney;
         // The UI is given a negative delta, built by putting a minus sign in front of the amount's
         // text.
-        MoneyData reduceNum = (MoneyData)("-" + c.Value);//减少金币
+        MoneyData reduceNum = "-" + c.Value;//减少金币
         nOwnMoney -= c;
         GameEvents.uiEvent.RefreshOwnMoneyText(oldMoney, reduceNum, true);//刷新用户UI界面的展示数据
     }

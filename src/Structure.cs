@@ -99,24 +99,24 @@ public struct MoneyData
         MoneyData tResult;
         if (a.isnegative && b.isnegative)
         {
-            tResult = (MoneyData)BigInt.Add(a.Value.ToCharArray(), b.Value.ToCharArray());
+            tResult = BigInt.Add(a.Value.ToCharArray(), b.Value.ToCharArray());
             tResult.isnegative = true;
         }
         else if (!a.isnegative && !b.isnegative)
         {
-            tResult = (MoneyData)BigInt.Add(a.Value.ToCharArray(), b.Value.ToCharArray());
+            tResult = BigInt.Add(a.Value.ToCharArray(), b.Value.ToCharArray());
             tResult.isnegative = false;
         }
         else if (a.isnegative && !b.isnegative)
         {
             bool isNegative = false;
-            tResult = (MoneyData)BigInt.Sub(b.Value.ToCharArray(), a.Value.ToCharArray(), ref isNegative);
+            tResult = BigInt.Sub(b.Value.ToCharArray(), a.Value.ToCharArray(), ref isNegative);
             tResult.isnegative = isNegative;
         }
         else
         {
             bool isNegative = false;
-            tResult = (MoneyData)BigInt.Sub(a.Value.ToCharArray(), b.Value.ToCharArray(), ref isNegative);
+            tResult = BigInt.Sub(a.Value.ToCharArray(), b.Value.ToCharArray(), ref isNegative);
             tResult.isnegative = isNegative;
         }
         return tResult;
@@ -131,24 +131,24 @@ public struct MoneyData
         MoneyData tResult;
         if (!a.isnegative && b.isnegative)
         {
-            tResult = (MoneyData)BigInt.Add(a.Value.ToCharArray(), b.Value.ToCharArray());
+            tResult = BigInt.Add(a.Value.ToCharArray(), b.Value.ToCharArray());
             tResult.isnegative = false;
         }
         else if (!a.isnegative && !b.isnegative)
         {
             bool isNegative = false;
-            tResult = (MoneyData)BigInt.Sub(a.Value.ToCharArray(), b.Value.ToCharArray(), ref isNegative);
+            tResult = BigInt.Sub(a.Value.ToCharArray(), b.Value.ToCharArray(), ref isNegative);
             tResult.isnegative = isNegative;
         }
         else if (a.isnegative && b.isnegative)
         {
             bool isNegative = false;
-            tResult = (MoneyData)BigInt.Sub(b.Value.ToCharArray(), a.Value.ToCharArray(), ref isNegative);
+            tResult = BigInt.Sub(b.Value.ToCharArray(), a.Value.ToCharArray(), ref isNegative);
             tResult.isnegative = isNegative;
         }
         else
         {
-            tResult = (MoneyData)BigInt.Add(a.Value.ToCharArray(), b.Value.ToCharArray());
+            tResult = BigInt.Add(a.Value.ToCharArray(), b.Value.ToCharArray());
             tResult.isnegative = true;
         }
         
@@ -159,15 +159,15 @@ public struct MoneyData
     {
         MoneyData tResult;
         // This product of magnitudes is kept for the mixed-sign branch, which only sets the sign.
-        tResult = (MoneyData)BigInt.Mut(a.Value.ToCharArray(), b.Value.ToCharArray());
+        tResult = BigInt.Mut(a.Value.ToCharArray(), b.Value.ToCharArray());
         if (a.isnegative && b.isnegative)
         {
-            tResult = (MoneyData)BigInt.Mut(a.Value.ToCharArray(), b.Value.ToCharArray());
+            tResult = BigInt.Mut(a.Value.ToCharArray(), b.Value.ToCharArray());
             tResult.isnegative = false;
         }
         else if(!a.isnegative && !b.isnegative)
         {
-            tResult = (MoneyData)BigInt.Mut(a.Value.ToCharArray(), b.Value.ToCharArray());
+            tResult = BigInt.Mut(a.Value.ToCharArray(), b.Value.ToCharArray());
             tResult.isnegative = false;
         }
         else
@@ -182,15 +182,15 @@ public struct MoneyData
         MoneyData tResult;
         // Same pattern as multiplication: the mixed-sign branch keeps this quotient and only marks
         // it negative.
-        tResult = (MoneyData)BigInt.Div(a.Value.ToCharArray(), b.Value.ToCharArray());
+        tResult = BigInt.Div(a.Value.ToCharArray(), b.Value.ToCharArray());
         if (a.isnegative && b.isnegative)
         {
-            tResult = (MoneyData)BigInt.Div(a.Value.ToCharArray(), b.Value.ToCharArray());
+            tResult = BigInt.Div(a.Value.ToCharArray(), b.Value.ToCharArray());
             tResult.isnegative = false;
         }
         else if (!a.isnegative && !b.isnegative)
         {
-            tResult = (MoneyData)BigInt.Div(a.Value.ToCharArray(), b.Value.ToCharArray());
+            tResult = BigInt.Div(a.Value.ToCharArray(), b.Value.ToCharArray());
             tResult.isnegative = false;
         }
         else
@@ -213,10 +213,10 @@ public struct MoneyData
         {
             bstr = bstr.Substring(0, index);
         }
-        MoneyData bs = (MoneyData)bstr;
+        MoneyData bs = bstr;
         MoneyData k = a * bs;
         string res = k.Value;
-        bs = (MoneyData)(res.Length > 6 ? res.Substring(0, res.Length - 6) : "0");
+        bs = res.Length > 6 ? res.Substring(0, res.Length - 6) : "0";
         bs.isnegative = k.isnegative;
         return bs;
     }
@@ -224,7 +224,7 @@ public struct MoneyData
     public static MoneyData operator *(MoneyData a, int b)
     {
         // Going through the string keeps the sign of a negative b.
-        MoneyData bs = (MoneyData)b.ToString();
+        MoneyData bs = b.ToString();
         MoneyData k = a * bs;
         return k;
     }
@@ -237,10 +237,10 @@ public struct MoneyData
         {
             bstr = bstr.Substring(0, index);
         }
-        MoneyData bs = (MoneyData)bstr;
+        MoneyData bs = bstr;
         MoneyData k = a * bs;
         string res = k.Value;
-        bs = (MoneyData)(res.Length > 6 ? res.Substring(0, res.Length - 6) : "0");
+        bs = res.Length > 6 ? res.Substring(0, res.Length - 6) : "0";
         bs.isnegative = k.isnegative;
         return bs;
     }

@@ -18,7 +18,7 @@ public class UIScale : MonoBehaviour
 		{
 			// Only shrinks and never enlarges. For example, a parent 960 high against CanvasH 1280
 			// gives k = 0.75.
-			float k = (float)parHeight / (float)UIRoot.CanvasH;
+			float k = parHeight / UIRoot.CanvasH;
 			this.transform.localScale = new Vector3(k, k, 1);
 		}
 		else
