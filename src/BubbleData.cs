@@ -35,8 +35,6 @@ public class BubbleData : IData
     /// </summary>
     public int GetSingleScore(int id)
     {
-        string RankString = this.GetProperty("SingleScore", id);
-        int CardScore = int.Parse(RankString);
-        return CardScore;
+        return int.Parse(this.GetProperty("SingleScore", id));
     }
 }

@@ -109,27 +109,21 @@ public class CSUtils
 
     public static string ChageSecondsToMinutes(int Scened)
     {
-        string sc = string.Empty;
-
         // Minutes are not wrapped at 60: 3725 seconds formats as "62:05".
         int m = Scened / 60;
         int s = Scened % 60;
 
-        sc = string.Format("{0:D2}:{1:D2}", m, s);
-        return sc;
+        return string.Format("{0:D2}:{1:D2}", m, s);
 
     }
     public static string ChageSecondsbyMinutes(int Scened)
     {
-        string sc = string.Empty;
-
         int hour = Scened / 3600;
         // 3725 seconds gives 1 hour, 2 minutes, 5 seconds, shown as "01:02:05".
         int m = Scened % 3600 / 60;
         int s = Scened % 60;
 
-        sc = string.Format("{0:D2}:{1:D2}:{2:D2}", hour, m, s);
-        return sc;
+        return string.Format("{0:D2}:{1:D2}:{2:D2}", hour, m, s);
 
     }
 
@@ -140,14 +134,12 @@ public class CSUtils
         {
             return new int[0];
         }
-        int tmp = -1;
-        //解f8析字符串
+        //解析字符串
         string[] array = str.Split(delimiter);
         int[] ret = new int[array.Length];
         for (int i = 0; i < array.Length; i++)
         {
-            tmp = Str2Int(array[i]);
-            ret[i] = tmp;
+            ret[i] = Str2Int(array[i]);
         }
         return ret;
     }
@@ -160,15 +152,13 @@ public class CSUtils
         {
             return new List<int>();
         }
-        int tmp = -1;
-        //解f8析字符串
+        //解析字符串
         string[] array = str.Split(delimiter);
         var ret = new List<int>();
 
         for (int i = 0; i < array.Length; i++)
         {
-            tmp = Str2Int(array[i]);
-            ret.Add(tmp);
+            ret.Add(Str2Int(array[i]));
         }
         return ret;
     }
@@ -191,8 +181,7 @@ public class CSUtils
             return default(TKey);
         // With no match this returns default(TKey), which cannot be told apart from a real key
         // equal to that default.
-        TKey id = dic.FirstOrDefault(pair => pair.Value.Equals(value)).Key;
-        return id;
+        return dic.FirstOrDefault(pair => pair.Value.Equals(value)).Key;
     }
 
     public static List<TKey> getAllIdsWithValue<TKey, TValue>(Dictionary<TKey, TValue> dic, TValue value)

@@ -315,18 +315,17 @@ public class PlayerData
         // addTimes.
         if (MarryUtils.isValidWife(id))
         {
-            List<WifeChildInfo> a = wife;
-            WifeChildInfo b = getMarryWifeInfo(id);
-            if (b == null)
+            WifeChildInfo info = getMarryWifeInfo(id);
+            if (info == null)
             {
-                b = new WifeChildInfo();
-                b.id = id;
-                b.count = 0;
-                b.addTimes = new List<long>();
-                a.Add(b);
+                info = new WifeChildInfo();
+                info.id = id;
+                info.count = 0;
+                info.addTimes = new List<long>();
+                wife.Add(info);
             }
-            b.count++;//老婆数量++
-            b.addTimes.Add(CSUtils.GetTimestamp());
+            info.count++;//老婆数量++
+            info.addTimes.Add(CSUtils.GetTimestamp());
         }
     }
     //判断是否有该儿子 并返回 孩子信息
@@ -355,18 +354,17 @@ public class PlayerData
         // Same rules as addWife: one record per valid id, and count matches addTimes.
         if (BirthUtils.isValidChild(id))
         {
-            List<WifeChildInfo> a = children;
-            WifeChildInfo b = getChildInfo(id);
-            if (b == null)
+            WifeChildInfo info = getChildInfo(id);
+            if (info == null)
             {
-                b = new WifeChildInfo();
-                b.id = id;
-                b.count = 0;
-                b.addTimes = new List<long>();
-                a.Add(b);
+                info = new WifeChildInfo();
+                info.id = id;
+                info.count = 0;
+                info.addTimes = new List<long>();
+                children.Add(info);
             }
-            b.count++;
-            b.addTimes.Add(CSUtils.GetTimestamp());
+            info.count++;
+            info.addTimes.Add(CSUtils.GetTimestamp());
         }
     }
     public void setJudgeLevel(int lv_)

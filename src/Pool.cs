@@ -15,8 +15,7 @@ public class Pool<T> where T:new() {
         if (curQueueList.Count > 0) {
             return curQueueList.Dequeue();
         }
-        T t = new T();
-        return t;
+        return new T();
     }
 
     /// <summary>

@@ -225,8 +225,7 @@ public struct MoneyData
     {
         // Going through the string keeps the sign of a negative b.
         MoneyData bs = b.ToString();
-        MoneyData k = a * bs;
-        return k;
+        return a * bs;
     }
 
     public static MoneyData operator *(float b, MoneyData a)

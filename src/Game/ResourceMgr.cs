@@ -138,9 +138,7 @@ namespace Game
         {
             // The enum member's name is the prefab name looked up under Prefab/Effects, so
             // renaming a member changes which effect loads.
-            Transform t = GetInstance().m_Pool.GetObject(eType.ToString(), cfg_EffectsBasePath);
-            
-            return t;
+            return GetInstance().m_Pool.GetObject(eType.ToString(), cfg_EffectsBasePath);
         }
 
         /// <summary>
@@ -148,9 +146,7 @@ namespace Game
         /// </summary>
         public static Transform GetEffect(string eType)
         {
-            Transform t = GetInstance().m_Pool.GetObject(eType, cfg_EffectsBasePath);
-
-            return t;
+            return GetInstance().m_Pool.GetObject(eType, cfg_EffectsBasePath);
         }
        
         public static Sprite LoadSprite(string path)
