@@ -185,19 +185,19 @@ public class GameRoot : MonoBehaviour
     {
     }
 
-    void OnApplicationFocus(bool isFocus2)
+    void OnApplicationFocus(bool hasFocus)
     {
         // A return raises the offline earnings once, from OnApplicationPause(false), which follows
         // every resume; raising them here too would show them twice and cut the free-gun cooldown twice.
-        if (!isFocus2)
+        if (!hasFocus)
         {
             gPlayerData.SaveData();
         }
     } // OnApplicationFocus
 
-    void OnApplicationPause(bool isPause2)
+    void OnApplicationPause(bool pauseStatus)
     {
-        if (!isPause2)
+        if (!pauseStatus)
         {
             if (null != GameEvents.uiEvent.GetAllGunEarnings)
             {

@@ -43,12 +43,12 @@ public class IData
             }
 
             // 有多少个Data[x]
-            string kk = GridLines[id][0].Trim();     //这个是记录物品的ID
+            string rowId = GridLines[id][0].Trim();     //这个是记录物品的ID
             for (int i = 1; i < iCol; i++)
             {
                 // Hashtable.Add throws on a repeated id. A row shorter than the header also
                 // throws.
-                DataTable.Add(GridLines[0][i] + "_" + kk, GridLines[id][i]);
+                DataTable.Add(GridLines[0][i] + "_" + rowId, GridLines[id][i]);
             }
         }
     }

@@ -22,7 +22,7 @@ public class Pool<T> where T:new() {
     /// There is no cap, so every recycled item is kept until Destroy. Recycling the same instance
     /// twice lets Spawn hand it out twice.
     /// </summary>
-    public void Recylet(T t) {
+    public void Recycle(T t) {
         curQueueList.Enqueue(t);
     }
 

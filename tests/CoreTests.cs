@@ -207,7 +207,7 @@ public class DataAndPoolTests
 
         Pool<List<int>> lists = new Pool<List<int>>();
         List<int> l = lists.Spawn();
-        lists.Recylet(l);
+        lists.Recycle(l);
         Assert.Same(l, lists.Spawn());
         Assert.NotSame(l, lists.Spawn());
     }

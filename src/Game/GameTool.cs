@@ -74,11 +74,11 @@ namespace Game
             Transform[] ts = obj.GetComponentsInChildren<Transform>(true);
             if (ts != null && ts.Length > 0)
             {
-                foreach (var VARIABLE in ts)
+                foreach (var child in ts)
                 {
-                    if (VARIABLE != obj)
+                    if (child != obj)
                     {
-                        ChangeLayer(VARIABLE, Layer);
+                        ChangeLayer(child, Layer);
                     }
                 }
             }
