@@ -61,7 +61,7 @@ public class PlayerData
 
     public int iPlayerLv = 1;
 
-    public int physical = 10;
+    public int physical = GameDefine.MaxEnergyValue;
     public int freeTipsNum = 1;
     public List<MissionsMgr.MissionData> CompleteMissions = new List<MissionsMgr.MissionData>();
     /// <summary>
@@ -259,7 +259,7 @@ public class PlayerData
         // slots, with 0 meaning empty.
         if (curItemGunId.Count == 0)
         {
-            for (int i = 0; i < 12; ++i)
+            for (int i = 0; i < GameDefine.Merge_Total_Num; ++i)
             {
                 curItemGunId.Add(0);//槽内的枪填充值 默认没有枪
             }
