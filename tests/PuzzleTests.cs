@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The idiom stages (issue [puzzle]): played from the host as a person plays them.</summary>
+/// <summary>The idiom stages: played from the host as a person plays them.</summary>
 public class PuzzleTests
 {
     // Stage 2: 一叶障目 down x=3 (cells 48,39,30,21), 目空一切 along y=2 (21..24); 48 一, 21 目, 22 空 start blank.
