@@ -189,7 +189,7 @@ namespace Game
             startPos.x = (cellWidth - rect.rect.width) / 2;
             startPos.y = (cellHeight - rect.rect.height) / 2;
 
-            int w = 9, h = 9;
+            int w = GRID_SIZE, h = GRID_SIZE;
             // Creation order is row by row, so list position equals y * 9 + x. Every lookup by
             // index depends on this order.
             for (int j = 0; j < h; j++)
@@ -226,7 +226,7 @@ namespace Game
                 WordData item = wordArr[i];
                 // Positions must lie within 0..8, or the index falls outside the 81 cells and the
                 // lookup throws.
-                int posIndex = item.y * 9 + item.x;
+                int posIndex = item.y * GRID_SIZE + item.x;
 
                 CellUnit obj = _wordList[posIndex];
                 if (obj)
@@ -240,7 +240,7 @@ namespace Game
 
         public CellUnit getCellUnit(Vector2 pos)
         {
-            int posIndex = (int)(pos.y * 9 + pos.x);
+            int posIndex = (int)(pos.y * GRID_SIZE + pos.x);
 
             CellUnit obj = _wordList[posIndex];
             return obj;
@@ -336,9 +336,9 @@ namespace Game
             // Tests every cell as the start of a four-cell run, either rightward (x+1..x+3) or
             // toward smaller y (y-1..y-3). A run counts only when all four cells exist and their
             // characters join to a listed idiom.
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < GRID_SIZE; i++)
             {
-                for (int j = 0; j < 9; j++)
+                for (int j = 0; j < GRID_SIZE; j++)
                 {
                     for (int k = 0; k < 2; k++)
                     {
@@ -461,7 +461,7 @@ namespace Game
             {
                 return;
             }
-            int index = word.y * 9 + word.x;
+            int index = word.y * GRID_SIZE + word.x;
             setWordCellFocus(index);
         }
 
@@ -667,10 +667,10 @@ namespace Game
                     if (strGroupFail)
                     {
                         //是否焦点格子
-                        int index1 = (int)(pos1.y * 9 + pos1.x);
-                        int index2 = (int)(pos2.y * 9 + pos2.x);
-                        int index3 = (int)(pos3.y * 9 + pos3.x);
-                        int index4 = (int)(pos4.y * 9 + pos4.x);
+                        int index1 = (int)(pos1.y * GRID_SIZE + pos1.x);
+                        int index2 = (int)(pos2.y * GRID_SIZE + pos2.x);
+                        int index3 = (int)(pos3.y * GRID_SIZE + pos3.x);
+                        int index4 = (int)(pos4.y * GRID_SIZE + pos4.x);
 
                         // When the focused cell is in the wrong idiom, it shakes. Otherwise the
                         // idiom is only recolored.
@@ -884,7 +884,7 @@ namespace Game
                 for (int j = 0; j < item.posArr.Count; j++)
                 {
                     Vector2 cell = item.posArr[j];
-                    int cellIndex_ = (int)(cell.y * 9 + cell.x);
+                    int cellIndex_ = (int)(cell.y * GRID_SIZE + cell.x);
 
 
                     if (xIndex == -1)
@@ -943,7 +943,7 @@ namespace Game
                     wordCell_.setFocus(false);
                 }
 
-                AutoFocusItem[] nextData = new AutoFocusItem[2];
+                AutoFocusItem[] nextData = new AutoFocusItem[MAX_WORD_IN_IDIOM_NUM];
                 bool foundSpaceInIdiom = false;
 
                 // If the previous focus lies in one of the two idioms through the current cell,
@@ -963,7 +963,7 @@ namespace Game
                         for (int j = 0; j < arr.Length; j++)
                         {
                             Vector2 item = arr[j];
-                            int cellIndex = (int)(item.y * 9 + item.x);
+                            int cellIndex = (int)(item.y * GRID_SIZE + item.x);
 
                             if (cellIndex == _lastFocusIndex)
                             {
@@ -997,7 +997,7 @@ namespace Game
                     {
                         // For each idiom this records the first empty cell, how many cells come
                         // before it (count), and where the just-filled cell sits (index).
-                        for (int j = 0; j < 4; j++)
+                        for (int j = 0; j < IDIOM_WORD_NUM; j++)
                         {
                             Vector2 item = arr[j];
 
@@ -1065,7 +1065,7 @@ namespace Game
                     {
                         // The later slot wins, so a vertical gap is preferred over a horizontal
                         // one when both exist.
-                        for (int i = 0; i < 2; i++)
+                        for (int i = 0; i < MAX_WORD_IN_IDIOM_NUM; i++)
                         {
                             if (nextData[i].word != null)
                             {
@@ -1108,7 +1108,7 @@ namespace Game
                     for (int j = 0; j < arr.Length; j++)
                     {
                         Vector2 item = arr[j];
-                        int cellIndex = (int)(item.y * 9 + item.x);
+                        int cellIndex = (int)(item.y * GRID_SIZE + item.x);
 
                         if (cellIndex == _lastFocusIndex)
                         {
@@ -1248,7 +1248,7 @@ namespace Game
             }
             else
             {
-                for (int i = 0; i < 2; i++)
+                for (int i = 0; i < MAX_WORD_IN_IDIOM_NUM; i++)
                 {
                     if (nextData[i].word != null)
                     {
