@@ -67,7 +67,7 @@ public class EditorMatrix : MonoBehaviour
         stageIdiomsList.Clear();
     }
 
-    public void resetrWordCells()
+    public void resetWordCells()
     {
         stageIdiomsList.Clear();
         _wordList.ForEach(item => item.reset());
@@ -306,7 +306,7 @@ public class EditorMatrix : MonoBehaviour
         }
         else
         {
-            resetrWordCells();
+            resetWordCells();
         }
 
         // stageData has to be set here because setStageWordData reads it through

@@ -196,7 +196,7 @@ public class EditorUIMain : UIPage
 
     private void resetMatrixGrid()
     {
-        EditorMatrix.Inst.resetrWordCells();
+        EditorMatrix.Inst.resetWordCells();
         updateStartFocus();
     }
 

@@ -87,7 +87,7 @@ namespace Game
             GameEvents.uiEvent.checkStageIsClear = checkStageIsClear;        // 检查关卡是否通过
             GameEvents.uiEvent.getMatrixCurFocusIndex = getMatrixCurFocusIndex;  // 获取成语矩阵当前焦点下标
             GameEvents.uiEvent.copyCurStageData = copyCurStageData;
-            GameEvents.uiEvent.resetWordCells = resetrWordCells;
+            GameEvents.uiEvent.resetWordCells = resetWordCells;
             _wordList = new List<CellUnit>();
             stageIdiomsList = new List<StageIdiomItem>();
         }
@@ -123,7 +123,7 @@ namespace Game
         /// Keeps the 81 cell objects and only clears their content and the idiom list, so a new
         /// stage can reuse the base cells.
         /// </summary>
-        public void resetrWordCells()
+        public void resetWordCells()
         {
             stageIdiomsList.Clear();
             _wordList.ForEach(item =>
@@ -397,7 +397,7 @@ namespace Game
             }
             else
             {
-                resetrWordCells();
+                resetWordCells();
             }
             StageData data = null;
             if (isNewFrist)
