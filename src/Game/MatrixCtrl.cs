@@ -141,7 +141,7 @@ namespace Game
             // same word. posX and posY must have at least as many entries as allWords, or the
             // lookups below throw.
             string[] allWords = data.allWords.Split(',');
-            string[] idiomissArr = data.idioms.Split(',');
+            string[] idiomArr = data.idioms.Split(',');
 
             string[] wordsZone = data.wordsZone.Split(',');
             List<string> wordsZoneList = new List<string>(wordsZone);
@@ -151,8 +151,8 @@ namespace Game
 
             StageData stageData = new StageData();
 
-            stageData.completeIdiom = new List<string>(idiomissArr);
-            stageData.idiomNum = idiomissArr.Length;
+            stageData.completeIdiom = new List<string>(idiomArr);
+            stageData.idiomNum = idiomArr.Length;
             stageData.stageIndex = stageLevel;
             stageData.wordArr = new List<WordData>();
 
@@ -477,8 +477,8 @@ namespace Game
 
             for (int i = 0; i < _wordList.Count; i++)
             {
-                CellUnit returnNum = _wordList[i];
-                returnNum.setFocus(index == i);
+                CellUnit cell = _wordList[i];
+                cell.setFocus(index == i);
             }
             _curFocusIndex = index;
         }
@@ -493,13 +493,13 @@ namespace Game
             }
 
             string sourceStr = fillData.word;
-            bool Isoke = false;
+            bool isOk = false;
             CellUnit obj = _wordList[_curFocusIndex];
             if (obj)
             {
-                Isoke = obj.setAnswer(sourceStr);
+                isOk = obj.setAnswer(sourceStr);
             }
-            return Isoke;
+            return isOk;
         }
 
         // 选择移动动画后回调 bool类型
@@ -991,7 +991,7 @@ namespace Game
                 {
                     nextData[i] = new AutoFocusItem();
                     Vector2[] arr = idiomPosArr[i];
-                    bool foundFitst = true;
+                    bool beforeFirstGap = true;
                     int count = 0;
                     if (arr != null)
                     {
@@ -1007,13 +1007,13 @@ namespace Game
                                 nextData[i].index = j;
                             }
 
-                            if (word_.state == 0 && foundFitst)
+                            if (word_.state == 0 && beforeFirstGap)
                             {
                                 nextData[i].word = word_;
-                                foundFitst = false;
+                                beforeFirstGap = false;
                                 foundSpaceInIdiom = true;
                             }
-                            else if (foundFitst)
+                            else if (beforeFirstGap)
                             {
                                 count++;
                             }
@@ -1029,13 +1029,11 @@ namespace Game
 
 
 
-                    // Despite their names, isEmpty is true when either slot holds an idiom, and
-                    // notEmply when either slot has more than one cell.
-                    bool isEmpty = idiomPosArr[0] != null || null != idiomPosArr[1];
-                    bool notEmply = (idiomPosArr[0] != null && idiomPosArr[0].Length > 1) || (idiomPosArr[1] != null && idiomPosArr[1].Length > 1);
-                    bool isFirstSame = nextData[0].word != null && null != nextData[1].word;
+                    bool hasIdiom = idiomPosArr[0] != null || null != idiomPosArr[1];
+                    bool hasMultiCellIdiom = (idiomPosArr[0] != null && idiomPosArr[0].Length > 1) || (idiomPosArr[1] != null && idiomPosArr[1].Length > 1);
+                    bool bothHaveGap = nextData[0].word != null && null != nextData[1].word;
 
-                    if (!isEmpty && notEmply && isFirstSame)
+                    if (!hasIdiom && hasMultiCellIdiom && bothHaveGap)
                     {
                         //优先关系比较
 
@@ -1137,7 +1135,7 @@ namespace Game
             {
                 nextData[i] = new AutoFocusItem();
                 Vector2[] arr = idiomPosArr[i];
-                bool foundFitst = true;
+                bool beforeFirstGap = true;
                 int count = 0;
                 if (arr == null)
                 {
@@ -1153,13 +1151,13 @@ namespace Game
                         nextData[i].index = j;
                     }
 
-                    if (word_.state == 0 && foundFitst)
+                    if (word_.state == 0 && beforeFirstGap)
                     {
                         nextData[i].word = word_;
-                        foundFitst = false;
+                        beforeFirstGap = false;
                         foundSpaceInIdiom = true;
                     }
-                    else if (foundFitst)
+                    else if (beforeFirstGap)
                     {
                         count++;
                     }
@@ -1179,7 +1177,7 @@ namespace Game
             {
                 nextData[i] = new AutoFocusItem();
                 Vector2[] arr = idiomPosArr[i];
-                bool foundFitst = true;
+                bool beforeFirstGap = true;
                 int count = 0;
                 if (arr == null)
                 {
@@ -1196,12 +1194,12 @@ namespace Game
                         nextData[i].indexInGrid = (int)spacePos.y * GRID_SIZE + (int)spacePos.x;
                     }
 
-                    if (word_.state == 0 && foundFitst)
+                    if (word_.state == 0 && beforeFirstGap)
                     {
                         nextData[i].word = word_;
-                        foundFitst = false;
+                        beforeFirstGap = false;
                     }
-                    else if (foundFitst)
+                    else if (beforeFirstGap)
                     {
                         count++;
                     }
@@ -1218,11 +1216,11 @@ namespace Game
         private WordData GetNextFocus(Vector2[][] idiomPosArr, AutoFocusItem[] nextData)
         {
             WordData nextFocusWord = null;
-            bool isEmpty = idiomPosArr[0] != null || null != idiomPosArr[1];
-            bool notEmply = (idiomPosArr[0] != null && idiomPosArr[0].Length > 1) || (idiomPosArr[1] != null && idiomPosArr[1].Length > 1);
-            bool isFirstSame = nextData[0].word != null && null != nextData[1].word;
+            bool hasIdiom = idiomPosArr[0] != null || null != idiomPosArr[1];
+            bool hasMultiCellIdiom = (idiomPosArr[0] != null && idiomPosArr[0].Length > 1) || (idiomPosArr[1] != null && idiomPosArr[1].Length > 1);
+            bool bothHaveGap = nextData[0].word != null && null != nextData[1].word;
 
-            if (!isEmpty && notEmply && isFirstSame)
+            if (!hasIdiom && hasMultiCellIdiom && bothHaveGap)
             {
                 if (nextData[0].count > nextData[1].count)
                 {
