@@ -312,20 +312,20 @@ namespace Game
             // Scales up to 1.2 and back to 1 with equal phases, then runs the callback. Starting
             // from zero, the cell first snaps to zero scale.
             float scaleTime = GameDefine.UnitAnimateInterval;
-            Vector3 pos = Vector3.zero;
+            Vector3 scale = Vector3.zero;
             var sequence = DOTween.To (
-                getter: () => pos,
-                setter: x => pos = x,
+                getter: () => scale,
+                setter: x => scale = x,
                 endValue: new Vector3 (1.2f, 1.2f, 1.0f),
                 duration: scaleTime)
-                .OnUpdate (() => gameObject.transform.localScale = pos)
+                .OnUpdate (() => gameObject.transform.localScale = scale)
                 .OnComplete (() => {
                     var sequence1 = DOTween.To ( 
-                        getter: () => pos,
-                        setter: x => pos = x,
+                        getter: () => scale,
+                        setter: x => scale = x,
                         endValue: Vector3.one,
                         duration: scaleTime)
-                        .OnUpdate (() => gameObject.transform.localScale = pos)
+                        .OnUpdate (() => gameObject.transform.localScale = scale)
                         .OnComplete (() => {
                             if (callback != null)
                             {
