@@ -211,7 +211,6 @@ namespace Game
             }
             _wordText.text = word;
 
-            bool isRight = ((_data != null) && (_data.word == word));
             return true;
         }
 
@@ -313,14 +312,14 @@ namespace Game
             // from zero, the cell first snaps to zero scale.
             float scaleTime = GameDefine.UnitAnimateInterval;
             Vector3 scale = Vector3.zero;
-            var sequence = DOTween.To (
+            DOTween.To (
                 getter: () => scale,
                 setter: x => scale = x,
                 endValue: new Vector3 (1.2f, 1.2f, 1.0f),
                 duration: scaleTime)
                 .OnUpdate (() => gameObject.transform.localScale = scale)
                 .OnComplete (() => {
-                    var sequence1 = DOTween.To ( 
+                    DOTween.To ( 
                         getter: () => scale,
                         setter: x => scale = x,
                         endValue: Vector3.one,
@@ -344,21 +343,21 @@ namespace Game
             Vector3 _oldPos = transform.localPosition;
             Vector3 pos = _oldPos;
 
-            var sequence = DOTween.To (
+            DOTween.To (
                 getter: () => pos,
                 setter: x => pos = x,
                 endValue: new Vector3 (_oldPos.x + 5.0f, _oldPos.y, 1.0f),
                 duration: time)
                 .OnUpdate (() => transform.localPosition = pos)
                 .OnComplete (() => {
-                    var sequence1 = DOTween.To ( 
+                    DOTween.To ( 
                         getter: () => pos,
                         setter: x => pos = x,
                         endValue: new Vector3 (_oldPos.x - 5.0f, _oldPos.y, 1.0f),
                         duration: time)
                         .OnUpdate (() => transform.localPosition = pos)
                         .OnComplete (() => {
-                            var sequence2 = DOTween.To ( 
+                            DOTween.To ( 
                                 getter: () => pos,
                                 setter: x => pos = x,
                                 endValue: _oldPos,
