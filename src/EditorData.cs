@@ -65,8 +65,7 @@ public class IdiomPosWordComparer : IEqualityComparer<IdiomPosWord>
         int s1 = item.word == '\0' ? 0 : item.word.GetHashCode();
         int s2 = item.index.GetHashCode();
 
-        int key = s1 ^ s2;
-        return key;
+        return s1 ^ s2;
     }
 
 }

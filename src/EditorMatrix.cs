@@ -115,9 +115,7 @@ public class EditorMatrix : MonoBehaviour
 
     public StageData loadStageJson(int stageLevel)
     {
-        StageData matrixData = EditorlUtil.loadStage(stageLevel);
-
-        return matrixData;
+        return EditorlUtil.loadStage(stageLevel);
     }
 
     /**
@@ -199,8 +197,7 @@ public class EditorMatrix : MonoBehaviour
     {
         // Same row-major rule; coordinates outside 0..8 throw rather than return null.
         int index = y * 9 + x;
-        CellUnit cell = _wordList[index];
-        return cell;
+        return _wordList[index];
     }
 
     /**

@@ -62,14 +62,11 @@ public class EditorTplManager : UIPage
 
     private List<LayoutIdiomItem> getStageIdiomLayout()
     {
-        List<LayoutIdiomItem> stageIdiomLayout = null;
         // Templates are looked up in the same order the previews used, so the edited layout
         // matches the highlighted preview.
         int selectIndex = _layoutList.getCurSelectedIndex();
         LayoutTplItem tplItem = LayoutTplUtil.getTplConfigInOrder(selectIndex);
-        stageIdiomLayout = LayoutTplUtil.convertTplToStageIdiomLayout(tplItem);
-
-        return stageIdiomLayout;
+        return LayoutTplUtil.convertTplToStageIdiomLayout(tplItem);
     }
 
     private void onClickPreviewTpl(EditorPreviewItem item)

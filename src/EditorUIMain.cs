@@ -324,8 +324,7 @@ public class EditorUIMain : UIPage
         List<string> filterList = _allImdiomsList;
         if (string.Empty != startWord)
         {
-            var temp = GetRandIdiomsWithWordAndIndex(startWord, 0);
-            filterList = temp;
+            filterList = GetRandIdiomsWithWordAndIndex(startWord, 0);
         }
 
         List<string> resultList = CSUtils.randomArrayItems(filterList, 1);
@@ -465,8 +464,7 @@ public class EditorUIMain : UIPage
     private bool makeStageOnce()
     {
         resetMatrixGrid();
-        bool success = fillMatrixGridWithLayout();
-        return success;
+        return fillMatrixGridWithLayout();
     }
 
     private void resetLayoutItemList(List<LayoutIdiomItem> layoutIdiomList)

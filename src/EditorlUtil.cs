@@ -49,8 +49,7 @@ public class EditorlUtil
     
     public static int getPassByIdiomsCount(List<LayoutIdiomItem> layoutIdiomList,Vector2 pos,LayoutIdiomItem exclude = null)
     {
-        List<LayoutIdiomItem> items = getPassByIdioms(layoutIdiomList,pos,exclude);
-        return items.Count;
+        return getPassByIdioms(layoutIdiomList,pos,exclude).Count;
     }
 
 	
@@ -230,8 +229,7 @@ public class EditorlUtil
 
             // Replaces the letter position in each entry with the grid index, e.g. x 3, y 2 gives
             // 21.
-            int import = y * 9 + x;
-            posWord.index = import;
+            posWord.index = y * 9 + x;
         }
 
         return wordList;

@@ -97,7 +97,6 @@ public class RandLayoutUtil
     /// </summary>
     static int getNewPassByIdiomIndex(Vector2 pos, int direction)
     {
-        int index = 0;
         int minIndex = 99;
         int maxIndex = -1;
         for (int i = 0; i < 4; i++)
@@ -133,8 +132,7 @@ public class RandLayoutUtil
                 }
             }
         }
-        index = CSUtils.randomInt(minIndex, maxIndex);
-        return index;
+        return CSUtils.randomInt(minIndex, maxIndex);
     }
 
     static bool recursiveFillNextIdiomLayout(LayoutIdiomItem item)

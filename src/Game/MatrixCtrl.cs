@@ -242,8 +242,7 @@ namespace Game
         {
             int posIndex = (int)(pos.y * GRID_SIZE + pos.x);
 
-            CellUnit obj = _wordList[posIndex];
-            return obj;
+            return _wordList[posIndex];
         }
 
 
