@@ -544,7 +544,7 @@ public class EditorUIMain : UIPage
             return;
 
         int gridX = gridIndex % 9;
-        int gridY = (int)(gridIndex / 9);
+        int gridY = gridIndex / 9;
 
         Vector2 pos = new Vector2(gridX, gridY);
         // A crossing cell belongs to two idioms, so the hidden mark is toggled in each of them.

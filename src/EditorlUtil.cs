@@ -86,7 +86,7 @@ public class EditorlUtil
     public static List<LayoutIdiomItem> getPassByIdioms(List<LayoutIdiomItem> layoutIdiomList, int index, LayoutIdiomItem exclude = null)
     {
         int gridX = index % 9;
-        int gridY = (int)(index / 9);
+        int gridY = index / 9;
 
         return getPassByIdioms(layoutIdiomList, new Vector2(gridX, gridY), exclude);
     }
