@@ -121,7 +121,7 @@ namespace Game
         private List<string> initAllBaseCells()
         {
             List<WordData> totalBaseArr = null;
-            if (Global.gPlayerData.getIsGuideSetp(1))
+            if (Global.gPlayerData.getIsGuideSetp(GuideStep.CLICK_WORD_BTN))
             {
                 //加载引导配知
                 totalBaseArr = this.getFirstGuideAnswerCells();
