@@ -62,10 +62,10 @@ public class IdiomPosWordComparer : IEqualityComparer<IdiomPosWord>
         }
 
         // XOR of letter and index hashes; entries equal under Equals always hash alike.
-        int s1 = item.word == '\0' ? 0 : item.word.GetHashCode();
-        int s2 = item.index.GetHashCode();
+        int wordHash = item.word == '\0' ? 0 : item.word.GetHashCode();
+        int indexHash = item.index.GetHashCode();
 
-        return s1 ^ s2;
+        return wordHash ^ indexHash;
     }
 
 }
