@@ -58,7 +58,7 @@ public class EditorUIMain : UIPage
 
     #endregion
 
-    private List<string> _allImdiomsList;
+    private List<string> _allIdiomsList;
 
     private List<LayoutIdiomItem> _layoutIdiomList;
 
@@ -80,7 +80,7 @@ public class EditorUIMain : UIPage
         updateComponentState();
 
         initGridMatrix();
-        intAllIdiomsList();
+        initAllIdiomsList();
     }
 
     public override void Refresh()
@@ -200,13 +200,13 @@ public class EditorUIMain : UIPage
         updateStartFocus();
     }
 
-    private void intAllIdiomsList()
+    private void initAllIdiomsList()
     {
-        _allImdiomsList = new List<string>();
+        _allIdiomsList = new List<string>();
         for (int i = 0; i < _idiomDictCfg.RowNum; i++)
         {
             idiomDictCell cell = _idiomDictCfg.getCell(i + 1);
-            _allImdiomsList.Add(cell.idiom);
+            _allIdiomsList.Add(cell.idiom);
         }
     }
     #endregion
@@ -243,9 +243,9 @@ public class EditorUIMain : UIPage
     {
         List<string> filterList = new List<string>();
 
-        for (int i = 0; i < _allImdiomsList.Count; ++i)
+        for (int i = 0; i < _allIdiomsList.Count; ++i)
         {
-            string idiom = _allImdiomsList[i];
+            string idiom = _allIdiomsList[i];
             // IndexOf returns the first occurrence, so an idiom whose word also appears earlier
             // does not match a later index.
             if (idiom.IndexOf(word) == index)
@@ -321,7 +321,7 @@ public class EditorUIMain : UIPage
             return null;
         }
 
-        List<string> filterList = _allImdiomsList;
+        List<string> filterList = _allIdiomsList;
         if (string.Empty != startWord)
         {
             filterList = GetRandIdiomsWithWordAndIndex(startWord, 0);
@@ -361,7 +361,7 @@ public class EditorUIMain : UIPage
             else
             {
                 List<IdiomPosWord> wordList = EditorlUtil.getExistWordsInIdiomPos(layoutIdiomList, layoutItem,false);
-                curIdiom = GetRandIdiomWithPosWord(_allImdiomsList, wordList);
+                curIdiom = GetRandIdiomWithPosWord(_allIdiomsList, wordList);
                 // An empty string means no dictionary idiom fits the crossing letters, so this
                 // attempt is abandoned and the caller may retry.
                 if (string.Empty == curIdiom)
