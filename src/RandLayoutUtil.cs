@@ -58,13 +58,13 @@ public class RandLayoutUtil
     static int getRandRelateIdiomNum()
     {
         int[] numArr = new int[] { 1, 2, 3 };
-        int[] radioArr = new int[] { 85, 90, 100 };
+        int[] rateArr = new int[] { 85, 90, 100 };
         int num = 0;
         int randRateVal = CSUtils.randomInt(1, 100);
         for (int i = 0; i < numArr.Length; i++)
         {
-            int radio = radioArr[i];
-            if (randRateVal <= radio)
+            int rate = rateArr[i];
+            if (randRateVal <= rate)
             {
                 num = numArr[i];
                 break;
