@@ -209,18 +209,18 @@ public class UIGuide : UIPage {
     /// <summary>
     /// 手指移动动画
     /// </summary>
-    /// <param name="item1">原始item</param>
-    /// <param name="item2">目标item</param>
-    void fingerMove(GameObject item1, GameObject item2, Action cb = null) {
+    /// <param name="fromItem">原始item</param>
+    /// <param name="toItem">目标item</param>
+    void fingerMove(GameObject fromItem, GameObject toItem, Action cb = null) {
         if (_curMoveTween != null) {
             _curMoveTween.Kill();
         }
 
         // Reads both ends in anchored space by placing the finger at each world position in turn.
-        fingerImg.transform.position = item2.transform.position;
+        fingerImg.transform.position = toItem.transform.position;
         Vector2 endPos = fingerImg.rectTransform.anchoredPosition;
 
-        fingerImg.transform.position = item1.transform.position;
+        fingerImg.transform.position = fromItem.transform.position;
         Vector2 startPos = fingerImg.rectTransform.anchoredPosition;
         _curMoveTween = DOTween.To(() => startPos, x => startPos = x, endPos, 1);
         fingerImg.color = Color.white;
@@ -236,11 +236,11 @@ public class UIGuide : UIPage {
     /// <summary>
     /// 手指渐显渐隐
     /// </summary>
-    void fingerFadeIn(GameObject item1, Action cb = null) {
+    void fingerFadeIn(GameObject item, Action cb = null) {
         if (_curFadeInTween != null) {
             _curFadeInTween.Kill();
         }
-        fingerImg.transform.position = item1.transform.position;
+        fingerImg.transform.position = item.transform.position;
         Color startColor = Color.white;
         Color endColor = new Color(1, 1, 1, 0);
         // Despite the names this animates alpha from 0 to 1 over 0.3 s.
@@ -273,13 +273,13 @@ public class UIGuide : UIPage {
     /// Fade in, move, fade out, then calls itself again, so the loop only stops when
     /// KillMergeGuideTweens removes the running tween.
     /// </summary>
-    void loopFingerGuide(GameObject item1, GameObject item2) {
+    void loopFingerGuide(GameObject fromItem, GameObject toItem) {
         KillMergeGuideTweens();
         fingerImg.rectTransform.localEulerAngles = new Vector3(0, 0, 0);
-        fingerFadeIn(item1,()=> {
-            fingerMove(item1, item2, () => {
+        fingerFadeIn(fromItem,()=> {
+            fingerMove(fromItem, toItem, () => {
                 fingerFadeOut(() => {
-                    loopFingerGuide(item1, item2);
+                    loopFingerGuide(fromItem, toItem);
                 });
             });
         });
