@@ -154,12 +154,12 @@ public class UIGuide : UIPage {
         KillMergeGuideTweens();
         // The finger is placed at the end point first so its start can be read in anchored space.
         fingerImg.rectTransform.anchoredPosition = data.fingerEndWorldPos;
-        Vector2 startPos = fingerImg.rectTransform.anchoredPosition;
-        Vector2 endPos = new Vector2(startPos.x, startPos.y + data.distance);
+        Vector2 endPos = fingerImg.rectTransform.anchoredPosition;
+        Vector2 startPos = new Vector2(endPos.x, endPos.y + data.distance);
         // Tweens from data.distance above the target down to it, restarting each time so the
         // finger keeps tapping downward.
-        curTween = DOTween.To(() => endPos, x => endPos = x, startPos, data.speed).SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart).OnUpdate(() => {
-            fingerImg.rectTransform.anchoredPosition = endPos;
+        curTween = DOTween.To(() => startPos, x => startPos = x, endPos, data.speed).SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart).OnUpdate(() => {
+            fingerImg.rectTransform.anchoredPosition = startPos;
         });
     }
 
@@ -241,11 +241,11 @@ public class UIGuide : UIPage {
             _curFadeInTween.Kill();
         }
         fingerImg.transform.position = item.transform.position;
-        Color startColor = Color.white;
-        Color endColor = new Color(1, 1, 1, 0);
-        // Despite the names this animates alpha from 0 to 1 over 0.3 s.
-        _curFadeInTween = DOTween.To(() => endColor, x => endColor = x, startColor, 0.3f).SetEase(Ease.InSine).OnUpdate(() => {
-            fingerImg.color = endColor;
+        Color endColor = Color.white;
+        Color startColor = new Color(1, 1, 1, 0);
+        // Animates alpha from 0 to 1 over 0.3 s.
+        _curFadeInTween = DOTween.To(() => startColor, x => startColor = x, endColor, 0.3f).SetEase(Ease.InSine).OnUpdate(() => {
+            fingerImg.color = startColor;
         }).OnComplete(()=> {
             if (cb != null) {
                 cb();
@@ -257,11 +257,11 @@ public class UIGuide : UIPage {
         if (_curFadeOutTween != null) {
             _curFadeOutTween.Kill();
         }
-        Color startColor = new Color(1, 1, 1, 0);
-        Color endColor = Color.white;
+        Color endColor = new Color(1, 1, 1, 0);
+        Color startColor = Color.white;
         // Animates alpha from 1 to 0 over 0.5 s.
-        _curFadeOutTween = DOTween.To(() => endColor, x => endColor = x, startColor, 0.5f).SetEase(Ease.InSine).OnUpdate(() => {
-            fingerImg.color = endColor;
+        _curFadeOutTween = DOTween.To(() => startColor, x => startColor = x, endColor, 0.5f).SetEase(Ease.InSine).OnUpdate(() => {
+            fingerImg.color = startColor;
         }).OnComplete(()=> {
             if(cb != null) {
                 cb();
