@@ -43,15 +43,15 @@ public class UIGameLayer : UIPage {
         _imgMoveCell.gameObject.SetActive(false);
         // These event hooks are overwritten, not added to, so only the latest UIGameLayer instance
         // receives the callbacks.
-        GameEvents.uiEvent.PlayHurtAni = PlayeHurtAni;
+        GameEvents.uiEvent.PlayHurtAni = PlayHurtAni;
         GameEvents.uiEvent.initGameCells = initGameCells;
         GameEvents.uiEvent.PlayCellMoveAni = PlayMoveCellAni;
 
         // Infinite yoyo on the help tip; it is created once in Awake, so it runs for the life of
         // the page object.
-        var but_help_move = _imgTextHelpTips.transform.DOLocalMoveX(50, 0.5f);
-        but_help_move.SetLoops(-1, LoopType.Yoyo);
-        but_help_move.Play();
+        var helpTipsMove = _imgTextHelpTips.transform.DOLocalMoveX(50, 0.5f);
+        helpTipsMove.SetLoops(-1, LoopType.Yoyo);
+        helpTipsMove.Play();
     }
 
 
@@ -106,10 +106,10 @@ public class UIGameLayer : UIPage {
     void updateHelpBtn() {
         // With no free tips left the count is hidden and the icon switches to the video icon,
         // since hints then cost an ad.
-        bool isAdd = Global.gPlayerData.freeTipsNum <= 0;
+        bool needAd = Global.gPlayerData.freeTipsNum <= 0;
         _freeCount.text = Global.gPlayerData.freeTipsNum.ToString();
-        _freeCount.gameObject.SetActive(!isAdd);
-        string iconPath = isAdd ? "UIAtlas/buttons/cy_video3" : "UIAtlas/buttons/cy_tips";
+        _freeCount.gameObject.SetActive(!needAd);
+        string iconPath = needAd ? "UIAtlas/buttons/cy_video3" : "UIAtlas/buttons/cy_tips";
         _tipsIcon.sprite = Game.ResourceMgr.LoadSprite(iconPath);
         _tipsIcon.SetNativeSize();
     }
@@ -118,7 +118,7 @@ public class UIGameLayer : UIPage {
     /// </summary>
     /// <param name="d">受击值</param>
     /// <param name="world3dpos">受击值播放位置</param>
-    public void PlayeHurtAni(float d, Vector3 world3dpos) {
+    public void PlayHurtAni(float d, Vector3 world3dpos) {
     }
     private void updateGuide() {
         if (Global.gPlayerData.getIsGuide()) {
