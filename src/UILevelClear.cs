@@ -65,7 +65,7 @@ public class UILevelClear : UIPage
             m_VideoButton.gameObject.SetActive(true);
         }
         SetStageText();
-        InitRewordInfo();
+        InitRewardInfo();
     }
 
 	protected override void onClosed()
@@ -89,7 +89,7 @@ public class UILevelClear : UIPage
         return config.getCell(rewardIndex);
     }
 
-    void InitRewordInfo() {
+    void InitRewardInfo() {
         var bonusData = GetRewardData();
         int manLevel = bonusData.man_level;
         int money_mount = bonusData.money_mount;
