@@ -65,8 +65,8 @@ public class UIEnergyNotEnough : UIPage {
     void updateEnergyCdTime() {
         // physicalUpdate is called every second and its return value is shown as the remaining
         // recovery time in seconds.
-        int m_CurTime = Global.gPlayerData.physicalUpdate();
-        _txtEnergyCd.text = CSUtils.ChageSecondsToMinutes(m_CurTime);
+        int remainSeconds = Global.gPlayerData.physicalUpdate();
+        _txtEnergyCd.text = CSUtils.ChageSecondsToMinutes(remainSeconds);
         // Once any energy has been recovered the dialog has no purpose, so the timer is stopped
         // and the page closes itself.
         if (Global.gPlayerData.physical > 0) {
