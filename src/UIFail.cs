@@ -39,16 +39,16 @@ public class UIFail :UIPage
     private void OnReviveClick(string btnName)
     {
         ThirdPartEventTool.UnitWatchAd("Revive");
-        ThirdPartMgr.ShowRewardedAd(clickBack);
+        ThirdPartMgr.ShowRewardedAd(PlayComplete);
     }
 
     /// <summary>
     /// Revive only closes this page; on a failed or skipped ad nothing happens and the player stays
     /// on the failure screen.
     /// </summary>
-    private void clickBack(bool isVideo)
+    private void PlayComplete(bool isSuc)
     {
-        if (isVideo)
+        if (isSuc)
         {
             ThirdPartEventTool.UnitWatchAdEnd("Revive");
             PageMgr.ClosePage<UIFail>();
