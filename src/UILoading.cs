@@ -8,7 +8,7 @@ public class UILoading : UIPage
 {
 
     private Image sliderImg;
-    private float curfillAmout;
+    private float curFillAmount;
     public UILoading() : base(UIType.Fixed, UIMode.DoNothing, UICollider.None)
     {
         uiPath = "UIPrefab/UILoading";
@@ -32,10 +32,10 @@ public class UILoading : UIPage
 
 
     }
-    private void OnLoading(float pro) {
+    private void OnLoading(float progress) {
         // Progress only moves forward: reports of 0.4 then 0.3 keep the bar at 0.4.
-        curfillAmout = Mathf.Max(curfillAmout, pro);
-        sliderImg.fillAmount = curfillAmout;
+        curFillAmount = Mathf.Max(curFillAmount, progress);
+        sliderImg.fillAmount = curFillAmount;
     }
 
     public override void Refresh()
