@@ -8,10 +8,10 @@ public class GuideMgr : MonoBehaviour
     //引导节点
     public static System.Action<GameObject,GameObject> First;
     public static System.Action<GameObject> Second;
-    public static System.Action<List<GameObject>> Thrid;
+    public static System.Action<List<GameObject>> Third;
     //第四步
     public static System.Action<List<GameObject>> Fourth;
-    public static System.Action EndThridGuide;
+    public static System.Action EndThirdGuide;
     #endregion
 
     #region 单例
