@@ -141,11 +141,11 @@ public class EditorMatrix : MonoBehaviour
         float distY = 69.0f;
         
         RectTransform parentTransform = transform.GetComponent<RectTransform>();
-        Vector3 ofsetPos = new Vector3();
+        Vector3 offsetPos = new Vector3();
         // Centres the grid in the parent. With a 621-wide parent (9 × 69), x = (69 - 621) / 2 =
         // -276, so column centres run from -276 to +276.
-        ofsetPos.x = (distX - parentTransform.rect.width) / 2.0f;
-        ofsetPos.y = (distY - parentTransform.rect.height) / 2.0f;
+        offsetPos.x = (distX - parentTransform.rect.width) / 2.0f;
+        offsetPos.y = (distY - parentTransform.rect.height) / 2.0f;
         
         for (int row = 0; row < 9; row++)
         {
@@ -155,9 +155,9 @@ public class EditorMatrix : MonoBehaviour
                 cell.transform.SetParent(this.transform);
                 cell.setBlank();
 
-                float posx = ofsetPos.x + distX * col;
+                float posx = offsetPos.x + distX * col;
                 // Row 0 is placed lowest, since UI y grows upward.
-                float posy = ofsetPos.y + distY * row;
+                float posy = offsetPos.y + distY * row;
                 cell.transform.localPosition = new Vector3(posx, posy, 0);
                 cell.transform.localScale = Vector3.one;
 

@@ -13,7 +13,7 @@ public class EditorPreviewItem : ItemCell
 {
     private GameObject _baseNode;
     private Image _selectImg;
-    private float imgWdith = 28f;
+    private float imgWidth = 28f;
     private float imgHeight = 28f;
 
     private bool _isTplPage;
@@ -120,18 +120,18 @@ public class EditorPreviewItem : ItemCell
     {
         // Starts four cells left of and below the centre, so index 40 (column 4, row 4) sits at
         // the origin; index 13 (column 4, row 1) lands at (0, -84).
-        float posStartX = -imgWdith * 4;
+        float posStartX = -imgWidth * 4;
         float posStartY = -imgHeight * 4;
         for (int i = 0; i < posWordList.Count; i++)
         {
             Image img = addOneBlockImg();
             IdiomPosWord item = posWordList[i];
             int index = item.index;
-            int cloumn = index % 9;
+            int column = index % 9;
             int row = index / 9;
             
-            float posX = posStartX + imgWdith * cloumn;
-            float posY = posStartY + imgWdith * row;
+            float posX = posStartX + imgWidth * column;
+            float posY = posStartY + imgWidth * row;
             img.transform.localPosition = new Vector2(posX, posY);
         }
     }
@@ -143,7 +143,7 @@ public class EditorPreviewItem : ItemCell
         imgGo.name = "img";
         Image img = imgGo.AddComponent<Image>();
         img.sprite = spt;
-        imgGo.GetComponent<RectTransform>().sizeDelta = new Vector2(imgWdith, imgHeight);
+        imgGo.GetComponent<RectTransform>().sizeDelta = new Vector2(imgWidth, imgHeight);
 
         // Parented under baseNode, then position and scale are reset so the block sits in the
         // preview's local space.

@@ -115,18 +115,18 @@ public class EditorlUtil
 
     public static bool isIdiomExistsInLayoutIdioms(List<LayoutIdiomItem> layoutIdiomList,string idiom)
     {
-        bool exsits = false;
+        bool exists = false;
         for (int i = 0; i < layoutIdiomList.Count; i++)
         {
             LayoutIdiomItem item = layoutIdiomList[i];
             if (item.idiom == idiom)
             {
-                exsits = true;
+                exists = true;
                 break;
             }
         }
 
-        return exsits;
+        return exists;
     }
 
     public static char getWordInGridPos(List<LayoutIdiomItem> layoutIdiomList,Vector2 pos)

@@ -382,13 +382,13 @@ namespace Game
 
         public void initWordCells(int stageId)
         {
-            bool isNewFrist = false;
+            bool isNewStage = false;
             // A stage is loaded fresh from config when no stage is saved or the saved stage is
             // below the unlocked stage. Otherwise the saved stage is resumed.
             if (Global.gPlayerData.curStage == null ||
                 Global.gPlayerData.curStage.stageIndex < Global.gPlayerData.iUnlockStage)
             {
-                isNewFrist = true;
+                isNewStage = true;
             }
             if (_wordList.Count == 0)
             {
@@ -399,7 +399,7 @@ namespace Game
                 resetWordCells();
             }
             StageData data = null;
-            if (isNewFrist)
+            if (isNewStage)
             {
                 data = stageData = loadStageJson(stageId);
                 Global.gPlayerData.curStage = data;
@@ -415,7 +415,7 @@ namespace Game
             // On resume, the two passes recolor idioms that were already finished or wrong.
             // Because the first pass runs before the second, idioms that are fully correct are
             // handled before the wrong-answer pass.
-            if (!isNewFrist)
+            if (!isNewStage)
             {
                 changeColorAnimation(true);
                 changeColorAnimation(false);
