@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>The merge board of the main menu (issue merge): earn, buy, merge, discard, pop-ups, guide.</summary>
+/// <summary>The merge board of the main menu: earn, buy, merge, discard, pop-ups, guide.</summary>
 public class MergeTests
 {
     static long Money => long.Parse(Global.gPlayerData.nOwnMoney.Value);
