@@ -108,9 +108,9 @@ public class PowerUpMgr
         {
             return Mathf.FloorToInt(a).ToString();
         }
-        MoneyData m1 = (MoneyData)Mathf.FloorToInt(a * 1000);
+        MoneyData m1 = Mathf.FloorToInt(a * 1000);
         //长度统一 前面防止整数浮点误差 1000 * 1000 * 1000 000 000可能增加 000 000 000 000 导致后面常规字段截取错误
-        MoneyData m2 = (MoneyData)Mathf.FloorToInt(a * 1000); 
+        MoneyData m2 = Mathf.FloorToInt(a * 1000); 
         for (int i = 1; i < n; ++i)
         {
             m2*=m1;
@@ -221,7 +221,7 @@ public class PowerUpMgr
 			// Next purchase costs powerupmoney × powerupmoneytime^owned; this counts how many
 			// power-ups current money covers.
 			float rate = Mathf.Pow(config.powerupmoneytime, curNum);
-			MoneyData cost = (MoneyData)config.powerupmoney;
+			MoneyData cost = config.powerupmoney;
 			cost *= rate;
 			if(playerMoney >= cost)
 			{
@@ -251,7 +251,7 @@ public class PowerUpMgr
         // there is no roll.
         int dGunId = config_max - item.GunId;
 
-        FreeGunsLevelUpCell config = FreeGunsLevelUpConfig.getInstace().getCell((int)dGunId);
+        FreeGunsLevelUpCell config = FreeGunsLevelUpConfig.getInstace().getCell(dGunId);
         if(config == null)
         {
             return;

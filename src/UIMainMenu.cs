@@ -309,7 +309,7 @@ public class UIMainMenu : UIPage
             return;
         }
         Debug.Log("diffTime = " + diffTime);
-        MoneyData money = (MoneyData) 0;
+        MoneyData money = 0;
         // earnings is the per-minute income (per-second data times 60), because the tier spans
         // below are measured in minutes.
         MoneyData earnings = data * 60;
@@ -345,7 +345,7 @@ public class UIMainMenu : UIPage
 
         // The offline page is only shown for a positive total. An empty config table or zero
         // income shows nothing.
-        if (money > (MoneyData) 0)
+        if (money > 0)
         {
             // revenue_multiple is a percentage, hence the 0.01 factor. Rate 100 pays full income
             // and rate 50 pays half. The offline buff is then applied on top.
@@ -1101,7 +1101,7 @@ public class UIMainMenu : UIPage
                         MoneyData oldMoneyData = Global.gPlayerData.nOwnMoney;
                         // The cost is passed as a negative amount, built from a "-" prefix on the
                         // price's value string, so the money text can show the deduction.
-                        MoneyData costMoney = (MoneyData)("-" + pirce.Value);
+                        MoneyData costMoney = "-" + pirce.Value;
                         Global.gPlayerData.nOwnMoney -= pirce;
                         Global.gPlayerData.buyGunsNum[_curGunId - 1]++;
                         RefreshBuyGunBtn(PowerUpMgr.getMostCostEffectiveFish());

@@ -131,7 +131,7 @@ public class UIMoneyGroup : MonoBehaviour
         float from = 1.0f;
         float duration = 0.2f;
 
-        MoneyData curMoneyData = (MoneyData)0;
+        MoneyData curMoneyData = 0;
 
         var tweener = DOTween.To(
             () => ratio,

@@ -61,7 +61,7 @@ public class UIOffline : UIPage
             // Diamond option adds three times the base; onBtnClose below then adds the base once
             // more, for 4x in total (e.g. 100 becomes 400).
             Global.gPlayerData.nOwnMoney += m_curMoneyData * 3f;
-            GameEvents.uiEvent.RefreshOwnMoneyText((MoneyData)oldMoney, m_curMoneyData * 3f, true);
+            GameEvents.uiEvent.RefreshOwnMoneyText(oldMoney, m_curMoneyData * 3f, true);
             SoundMgr.Inst.PlaySound("ui_get_reward");
             onBtnClose(null);
         }
@@ -115,7 +115,7 @@ public class UIOffline : UIPage
         // total.
         Global.gPlayerData.nOwnMoney += m_curMoneyData * 2f;
         SoundMgr.Inst.PlaySound("ui_get_reward");
-        GameEvents.uiEvent.RefreshOwnMoneyText((MoneyData)oldMoney, (MoneyData)(m_curMoneyData * 2f), true);
+        GameEvents.uiEvent.RefreshOwnMoneyText(oldMoney, m_curMoneyData * 2f, true);
         onBtnClose(null);
     }
 
@@ -126,7 +126,7 @@ public class UIOffline : UIPage
     {
         MoneyData oldMoney = Global.gPlayerData.nOwnMoney;
         Global.gPlayerData.nOwnMoney += m_curMoneyData;
-        GameEvents.uiEvent.RefreshOwnMoneyText((MoneyData)oldMoney, m_curMoneyData, true);
+        GameEvents.uiEvent.RefreshOwnMoneyText(oldMoney, m_curMoneyData, true);
         SoundMgr.Inst.PlaySound("ui_get_reward");
         PageMgr.ClosePage<UIOffline>();
     }

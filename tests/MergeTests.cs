@@ -67,7 +67,7 @@ public class MergeTests
         Assert.True(Money >= before);
         Assert.Equal(0, Global.gPlayerData.buyGunsNum[0]);
 
-        Global.gPlayerData.nOwnMoney = (MoneyData)50;
+        Global.gPlayerData.nOwnMoney = 50;
         Assert.Contains("\"金币不足！\"", host.Run("tap btn_onekey_buy"));
         Assert.Equal(0, Global.gPlayerData.buyGunsNum[0]);
     }
