@@ -165,8 +165,6 @@ public class GunItemDrag
                 return;
         }
 
-        var rectPos = _img.rectTransform.anchoredPosition;
-
         bool isOk = false;
         for (int i = 0; i < gunallItem.Count; i++)
         {
@@ -235,7 +233,6 @@ public class GunItemDrag
             }
         }
 
-        var rectPos = _img.rectTransform.anchoredPosition;
         OverlapsItems.Clear();
         // Clears every highlight and collects all non-boxed overlapping items except the dragged
         // one, in gunallItem order.

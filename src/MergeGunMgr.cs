@@ -380,8 +380,7 @@ public class MergeGunMgr : MonoBehaviour
                 {
                     if (!_GunItemList[j].IsBOXState && _GunItemList[j].GunId == _GunItemList[i].GunId)
                     {
-                        List<GameObject> nextItems = new List<GameObject>() { _GunItemList[i].gameObject, _GunItemList[j].gameObject };
-                        return nextItems;
+                        return new List<GameObject>() { _GunItemList[i].gameObject, _GunItemList[j].gameObject };
                     }
                 }
             }

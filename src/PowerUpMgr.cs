@@ -59,8 +59,7 @@ public class PowerUpMgr
     public static MoneyData getGunEarings(int gunid)
     {
         gunCell gun = gunConfig.getInstace().getCell(gunid);
-        MoneyData moneyData = getMoneydata(gun.earning, gun.earningunit);
-        return moneyData;
+        return getMoneydata(gun.earning, gun.earningunit);
     }
 
     /// <summary>
