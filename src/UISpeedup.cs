@@ -34,7 +34,7 @@ public class UISpeedup : UIPage
         // One boost lasts SpeedAddTime scaled by the PowerUp07 buff. The cap is 12 boosts, for
         // example 60 s × 1.5 = 90 s per boost, with a 1080 s cap.
         float speedtime = Config.globalConfig.getInstace().SpeedAddTime * (1f + PowerUpMgr.GetPowerUpBuff(PowerUpMgr.PowerUpEnum.PowerUp07));
-        m_CurSpeedTime = speedtime * 12;
+        m_CurSpeedTime = speedtime * bucketCount;
 
         base.Awake(go);
         registerCompents();
@@ -141,7 +141,7 @@ public class UISpeedup : UIPage
         float speedtime = Config.globalConfig.getInstace().SpeedAddTime * (1f + PowerUpMgr.GetPowerUpBuff(PowerUpMgr.PowerUpEnum.PowerUp07));
         Global.gPlayerData.iOwnSpeedBuffTime += speedtime;
         // The cap is worked out again here so a buff gained since Awake is counted.
-        m_CurSpeedTime = speedtime * 12;
+        m_CurSpeedTime = speedtime * bucketCount;
         // Extra time is cut off at the cap. Buying at the cap uses up the payment but adds
         // nothing.
         if (Global.gPlayerData.iOwnSpeedBuffTime > m_CurSpeedTime)
