@@ -79,7 +79,7 @@ public class CoinItem : ItemCell
             }
             if (GameEvents.uiEvent.RefreshBuyGunBtn != null)
             {
-                GameEvents.uiEvent.RefreshBuyGunBtn(PowerUpMgr.getMostCostEffectiveFish());
+                GameEvents.uiEvent.RefreshBuyGunBtn(PowerUpMgr.getMostCostEffectiveGun());
             }
         }
         else

@@ -448,7 +448,7 @@ public class GunItem
 				Logger.LogWarp.Log("upgradeGuns " + Global.gPlayerData.iMaxLockedGunId);
 				ThirdPartEventTool.TD_TypeNumberEvent(ThirdPartEventType.getlevel, Global.gPlayerData.iMaxLockedGunId);
 				GameEvents.uiEvent.unLockGuns(curgunid + n);
-				GameEvents.uiEvent.RefreshBuyGunBtn(PowerUpMgr.getMostCostEffectiveFish());
+				GameEvents.uiEvent.RefreshBuyGunBtn(PowerUpMgr.getMostCostEffectiveGun());
 			}
 			Config.gunCell cell = Config.gunConfig.getInstace().getCell(curgunid);
 			// Exp comes from the pre-merge level's cell, read before ActiveGuns changes curgunid.

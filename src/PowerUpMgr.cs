@@ -170,7 +170,7 @@ public class PowerUpMgr
     /// <summary>
     /// 获取当前最具有性价比的鱼
     /// </summary>
-    public static int getMostCostEffectiveFish()
+    public static int getMostCostEffectiveGun()
     {
         int maxGunId = getShopLockgunid();
         // Compares at most the five ids ending at the lock level, never below id 1.

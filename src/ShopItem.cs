@@ -203,7 +203,7 @@ public class ShopItem : ItemCell
                         // buyGunsNum is indexed by gun id minus 1. The row then shows the raised price.
                         Global.gPlayerData.buyGunsNum[_gunId - 1]++;
                         updateItem(_gunId - 1);
-                        GameEvents.uiEvent.RefreshBuyGunBtn(PowerUpMgr.getMostCostEffectiveFish());
+                        GameEvents.uiEvent.RefreshBuyGunBtn(PowerUpMgr.getMostCostEffectiveGun());
                         GameEvents.uiEvent.RefreshOwnMoneyText(oldMoney, changeMoney, true);
                         PowerUpMgr.CheckNeedShowBuyGunFreeLevelUp(item);
                         SoundMgr.Inst.PlaySound("button");

@@ -157,7 +157,7 @@ public class UIMainMenu : UIPage
         RefreshSpeedUpBtn();
 
         {
-            RefreshBuyGunBtn(PowerUpMgr.getMostCostEffectiveFish());
+            RefreshBuyGunBtn(PowerUpMgr.getMostCostEffectiveGun());
         }
         UpdateBottomBtnIphoneXAdjust();
     }
@@ -301,7 +301,7 @@ public class UIMainMenu : UIPage
         int quitGameSeconds = (int) ((nowTiem - lastQuitGameTime) / 10000000f);
         // The free-gun cooldown is reduced by the full offline time even when the absence is too
         // short to show the offline page.
-        UpdateFreeGetCarTime(quitGameSeconds);
+        UpdateFreeGetGunTime(quitGameSeconds);
         float diffTime = (nowTiem - lastQuitGameTime) / 10000000f / 60f;// 离线的时间
         // diffTime is in minutes. Absences under 2 minutes produce no offline reward.
         if (diffTime < 2)
@@ -355,7 +355,7 @@ public class UIMainMenu : UIPage
         }
     }
 
-    public void UpdateFreeGetCarTime(int seconds)
+    public void UpdateFreeGetGunTime(int seconds)
     {
         if (Global.gPlayerData.fFreeGetGunTime > 0)
         {
@@ -683,7 +683,7 @@ public class UIMainMenu : UIPage
                     {
                         // buyGunsNum is indexed from zero while gun ids start at 1.
                         Global.gPlayerData.buyGunsNum[gunId - 1]++;
-                        RefreshBuyGunBtn(PowerUpMgr.getMostCostEffectiveFish());
+                        RefreshBuyGunBtn(PowerUpMgr.getMostCostEffectiveGun());
                     }
                     else
                     {
@@ -1104,7 +1104,7 @@ public class UIMainMenu : UIPage
                         MoneyData costMoney = "-" + pirce.Value;
                         Global.gPlayerData.nOwnMoney -= pirce;
                         Global.gPlayerData.buyGunsNum[_curGunId - 1]++;
-                        RefreshBuyGunBtn(PowerUpMgr.getMostCostEffectiveFish());
+                        RefreshBuyGunBtn(PowerUpMgr.getMostCostEffectiveGun());
                         GameEvents.uiEvent.RefreshOwnMoneyText(oldMoneyData, costMoney, true);
                         SoundMgr.Inst.PlaySound("buygun");
                         if (Global.gPlayerData.getIsGuideSetp((int)GuideSetp.buy_one_key_succ))
