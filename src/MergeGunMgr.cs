@@ -132,8 +132,8 @@ public class MergeGunMgr : MonoBehaviour
         // Gap between slots: the width left after MaxCol items, split over MaxCol + 1 gaps, plus
         // 15. For example, a width of 600, an item width of 100 and MaxCol 4 give (600 - 400) / 5
         // + 15 = 55.
-        float ff = (mergeNodeWidth - itempPrefabRT.rect.width * MaxCol) / (MaxCol + 1)+15;
-        float fff = -220;
+        float spacing = (mergeNodeWidth - itempPrefabRT.rect.width * MaxCol) / (MaxCol + 1)+15;
+        float rowStep = -220;
         int 每行数量 = 2;
 
         // 计算每行数量
@@ -144,13 +144,13 @@ public class MergeGunMgr : MonoBehaviour
         Vector2 startPos = Vector2.zero;
         int index = 0;
 
-        int ax = CurGunItemCount;
+        int leftCount = CurGunItemCount;
         for (int j = 0; j < MaxRow; ++j)
         {
             // currLen is the number of slots in this row, which is fewer than 每行数量 only on the
-            // last, partial row. ax never drops below zero.
-            int currLen = (ax > 每行数量) ? 每行数量 : ax;
-            ax = (ax - 每行数量 < 0) ? ax : ax - 每行数量;
+            // last, partial row. leftCount never drops below zero.
+            int currLen = (leftCount > 每行数量) ? 每行数量 : leftCount;
+            leftCount = (leftCount - 每行数量 < 0) ? leftCount : leftCount - 每行数量;
             // Narrower rows use a larger factor, but it only widens the centring width below;
             // slots are still stepped by the unscaled item width.
             float sizeRate = 1.5f;
@@ -164,9 +164,9 @@ public class MergeGunMgr : MonoBehaviour
                 default:
                     break;
             }
-            float currRawW = itempPrefabRT.rect.width * sizeRate * currLen + (ff * (currLen + 1));
+            float currRawW = itempPrefabRT.rect.width * sizeRate * currLen + (spacing * (currLen + 1));
             startPos.x = -currRawW / 2;
-            startPos.y = TopOffset + j * fff;
+            startPos.y = TopOffset + j * rowStep;
             // Stops as soon as index passes the slot count, so a partial last row ends the whole
             // layout early.
             for (int i = 0; i < 每行数量; ++i)
@@ -175,7 +175,7 @@ public class MergeGunMgr : MonoBehaviour
                 if (index > CurGunItemCount)
                     return;
                 GameObject go = null;
-                startPos.x = startPos.x + ff + itempPrefabRT.rect.width;
+                startPos.x = startPos.x + spacing + itempPrefabRT.rect.width;
 
                 // On a re-run, existing slots are only moved and their drag centre refreshed, so
                 // slot indexes and contents stay stable.
@@ -271,8 +271,8 @@ public class MergeGunMgr : MonoBehaviour
         if (Global.gPlayerData.guideStep >= 8)
         {
 
-            List<GameObject> ggg = IsHaveSameGunIdItem();
-            if (ggg == null)
+            List<GameObject> pair = IsHaveSameGunIdItem();
+            if (pair == null)
             {
                 if (GetCurrentGunCount() == GameDefine.Merge_Total_Num)
                 {
@@ -287,7 +287,7 @@ public class MergeGunMgr : MonoBehaviour
             {
                 if (Global.gPlayerData.iMaxLockedGunId < 7)
                 {
-                    GameEvents.uiEvent.BeignMainGuide(ggg[0], ggg[1], Vector2.zero, Vector2.zero);
+                    GameEvents.uiEvent.BeignMainGuide(pair[0], pair[1], Vector2.zero, Vector2.zero);
                 }
             }
         }
