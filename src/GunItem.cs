@@ -171,8 +171,8 @@ public class GunItem
 		string firstIdWithValue = CSUtils.getFirstIdWithValue(Config.gunConfig.getInstace().AllData, cell);
 		// Builds the sprite path with a two-digit suffix, e.g. id "7" gives "UIAtlas/man/07".
 		// int.Parse throws if the config id is not numeric.
-		string text = string.Format("{0:S}{1:D2}", "UIAtlas/man/", int.Parse(firstIdWithValue));
-		return Game.ResourceMgr.LoadSprite(text);
+		string spritePath = string.Format("{0:S}{1:D2}", "UIAtlas/man/", int.Parse(firstIdWithValue));
+		return Game.ResourceMgr.LoadSprite(spritePath);
 	}
 
 	public void UpdateCenterPos()
@@ -237,7 +237,7 @@ public class GunItem
 		TweenCallback action = delegate
 		{
 			gunIcon.rectTransform.localEulerAngles = Vector3.zero;
-			float number = 0f;
+			float scale = 0f;
 			gunIcon.overrideSprite = loadGunSprite(Config.gunConfig.getInstace().getCell(curgunid));
 			gunIcon.rectTransform.anchoredPosition = gunIconFirstP;
 			gunIcon.rectTransform.localScale = Vector3.one * 0.1f;
@@ -245,35 +245,35 @@ public class GunItem
 			isBoxState = false;
 			levelText.gameObject.SetActive(value: true);
 			levelBG.SetActive(value: true);
-			DOTween.To(() => number, delegate(float x)
+			DOTween.To(() => scale, delegate(float x)
 			{
-				number = x;
+				scale = x;
 			}, 1.05f, 0.2f).SetEase(Ease.InSine).OnUpdate(delegate
 			{
-				GunIconGameObject.transform.localScale = new Vector3(number, number, number);
+				GunIconGameObject.transform.localScale = new Vector3(scale, scale, scale);
 			})
 				.OnComplete(delegate
 				{
-					DOTween.To(() => number, delegate(float x)
+					DOTween.To(() => scale, delegate(float x)
 					{
-						number = x;
+						scale = x;
 					}, 1f, 0.2f).SetEase(Ease.InSine).OnUpdate(delegate
 					{
 						// The second tween snaps straight to the first scale instead of following
-						// number.
+						// scale.
 						GunIconGameObject.transform.localScale = gunIconFirstScale;
 					});
 				});
 		};
 		// Shake from -10 to 10 degrees over 0.15 s, yoyo twice, so 0.3 s in total before opening.
-		float num = -10f;
+		float angle = -10f;
 		Vector3 localEulerAngles = gunIcon.rectTransform.localEulerAngles;
-		DOTween.To(() => num, delegate(float x)
+		DOTween.To(() => angle, delegate(float x)
 		{
-			num = x;
+			angle = x;
 		}, 10f, 0.15f).OnUpdate(delegate
 		{
-			localEulerAngles.z = num;
+			localEulerAngles.z = angle;
 			gunIcon.rectTransform.localEulerAngles = localEulerAngles;
 		}).SetLoops(2, LoopType.Yoyo)
 			.OnComplete(action);
@@ -489,29 +489,29 @@ public class GunItem
 		isBoxState = true;
 		levelText.gameObject.SetActive(value: false);
 		levelBG.SetActive(value: false);
-		float num = 1000f;
+		float countdown = 1000f;
 		// Dummy tween from 1000 to 0 that works as a 10-second timer opening the box if nobody
 		// taps it.
-		curBoxTw = DOTween.To(() => num, delegate(float x)
+		curBoxTw = DOTween.To(() => countdown, delegate(float x)
 		{
-			num = x;
+			countdown = x;
 		}, 0f, 10f).OnComplete(delegate
 		{
 			boxClick(null);
 		});
-		RectTransform rectTransform = gunIcon.rectTransform.parent.Find("imgBox") as RectTransform;
-		Vector2 vector2 = (gunIcon.rectTransform.anchoredPosition = rectTransform.anchoredPosition);
+		RectTransform imgBox = gunIcon.rectTransform.parent.Find("imgBox") as RectTransform;
+		Vector2 boxPos = (gunIcon.rectTransform.anchoredPosition = imgBox.anchoredPosition);
 		if (state == 1)
 		{
 			return;
 		}
-		float num2 = 500f;
-		DOTween.To(() => num2, delegate(float x)
+		float dropY = 500f;
+		DOTween.To(() => dropY, delegate(float x)
 		{
-			num2 = x;
-		}, vector2.y, 0.1f).OnUpdate(delegate
+			dropY = x;
+		}, boxPos.y, 0.1f).OnUpdate(delegate
 		{
-			gunIcon.rectTransform.anchoredPosition = new Vector2(vector2.x, num2);
+			gunIcon.rectTransform.anchoredPosition = new Vector2(boxPos.x, dropY);
 		}).SetEase(Ease.InQuad)
 			.OnComplete(delegate
 			{
@@ -573,14 +573,14 @@ public class GunItem
 				PageMgr.ShowPage<UIPlayerLvUp>();
 				GameEvents.uiEvent.RefreshGunList();
 			}
-			Config.UserLevelDataCell cell2 = Config.UserLevelDataConfig.getInstace().getCell(Global.gPlayerData.iPlayerLv);
+			Config.UserLevelDataCell newLvCell = Config.UserLevelDataConfig.getInstace().getCell(Global.gPlayerData.iPlayerLv);
 			if (GameDefine.DisplayPlayerLvUp)
 			{
-				MoneyData moneydata = PowerUpMgr.getMoneydata(cell2.level_up_reward, cell2.level_up_reward_units);
-				MoneyData nOwnMoney = Global.gPlayerData.nOwnMoney;
-				Global.gPlayerData.nOwnMoney += moneydata;
-				GameEvents.uiEvent.RefreshOwnMoneyText(nOwnMoney, moneydata, true);
-				int reward_diamond = cell2.reward_diamond;
+				MoneyData reward = PowerUpMgr.getMoneydata(newLvCell.level_up_reward, newLvCell.level_up_reward_units);
+				MoneyData oldMoney = Global.gPlayerData.nOwnMoney;
+				Global.gPlayerData.nOwnMoney += reward;
+				GameEvents.uiEvent.RefreshOwnMoneyText(oldMoney, reward, true);
+				int reward_diamond = newLvCell.reward_diamond;
 				Global.gPlayerData.iOwnDiamond += reward_diamond;
 				GameEvents.uiEvent.RefreshDiamondText(Global.gPlayerData.iOwnDiamond.ToString());
 			}
@@ -609,23 +609,23 @@ public class GunItem
 		if (ishaveGuns)
 		{
 			curTime += deltaTime;
-			float num = 0f;
-			float num2 = period;
+			float rate = 0f;
+			float interval = period;
 			// Speed-ups add together: 2x, 5x, or 7x when both are on. For example, a 3 s period at
 			// 7x pays every about 0.43 s.
 			if (Global.gPlayerData.isSpeedUpTime)
 			{
-				num += 2f;
+				rate += 2f;
 			}
 			if (Global.gPlayerData.isSpeedUpTime5)
 			{
-				num += 5f;
+				rate += 5f;
 			}
-			if (num > 0f)
+			if (rate > 0f)
 			{
-				num2 /= num;
+				interval /= rate;
 			}
-			if (curTime >= num2)
+			if (curTime >= interval)
 			{
 				revenue();
 				// Reset to zero, not by subtracting, so overshoot within a frame is dropped and at
