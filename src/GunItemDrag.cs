@@ -355,13 +355,13 @@ public class GunItemDrag
 
     private void TweenUpdateCallback()
     {
-        var temptempo = orgTarPos;
-        temptempo.x -= tweenNumber;
-        _img2.rectTransform.localPosition = temptempo;
+        var clonePos = orgTarPos;
+        clonePos.x -= tweenNumber;
+        _img2.rectTransform.localPosition = clonePos;
 
         // 2 * tweenNumber, because tweenNumber was already subtracted. With orgTarPos.x = 100 and
         // tweenNumber = 150, _img2 sits at -50 and _img3 at 250.
-        temptempo.x += 2 * tweenNumber;
-        _img3.rectTransform.localPosition = temptempo;
+        clonePos.x += 2 * tweenNumber;
+        _img3.rectTransform.localPosition = clonePos;
     }
 }
