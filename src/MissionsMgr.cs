@@ -165,12 +165,12 @@ public class MissionsMgr
                     if (!isGet)
                     {
                      
-                            MissionData temptempData = new MissionData();
-                            temptempData.id = cell.task_id;
-                            temptempData.task_type = (MissionType)cell.task_type;
-                            temptempData.index = i;
-                            temptempData.state = MissionsState.State01;
-                            DailyDataList.Add(temptempData);
+                            MissionData newData = new MissionData();
+                            newData.id = cell.task_id;
+                            newData.task_type = (MissionType)cell.task_type;
+                            newData.index = i;
+                            newData.state = MissionsState.State01;
+                            DailyDataList.Add(newData);
                         tempSubType = cell.task_subtype;
                     }
                 }
@@ -195,17 +195,17 @@ public class MissionsMgr
                         {
                             if (tempSubType == -1)
                             {
-                                MissionData temptempData = new MissionData();
-                                temptempData.index = i;
-                                temptempData.id = cell.task_id;
-                                temptempData.task_type = (MissionType)cell.task_type;
-                                temptempData.state = MissionsState.State01;
+                                MissionData newData = new MissionData();
+                                newData.index = i;
+                                newData.id = cell.task_id;
+                                newData.task_type = (MissionType)cell.task_type;
+                                newData.state = MissionsState.State01;
                                 // A fresh achievement inherits progress from any saved mission
                                 // with the same id or subtype, so a later tier starts from the
                                 // count already reached.
-                                int Num = GetMissionSubTypeCompleteNum(temptempData);
-                                temptempData.CurCompleteNum = Num;
-                                AchieveDataList.Add(temptempData);
+                                int Num = GetMissionSubTypeCompleteNum(newData);
+                                newData.CurCompleteNum = Num;
+                                AchieveDataList.Add(newData);
 
                             }
                             else
@@ -213,14 +213,14 @@ public class MissionsMgr
 
                                 if (cell.task_subtype != tempSubType)
                                 {
-                                    MissionData temptempData = new MissionData();
-                                    temptempData.index = i;
-                                    temptempData.id = cell.task_id;
-                                    temptempData.task_type = (MissionType)cell.task_type;
-                                    temptempData.state = MissionsState.State01;
-                                    int Num = GetMissionSubTypeCompleteNum(temptempData);
-                                    temptempData.CurCompleteNum = Num;
-                                    AchieveDataList.Add(temptempData);
+                                    MissionData newData = new MissionData();
+                                    newData.index = i;
+                                    newData.id = cell.task_id;
+                                    newData.task_type = (MissionType)cell.task_type;
+                                    newData.state = MissionsState.State01;
+                                    int Num = GetMissionSubTypeCompleteNum(newData);
+                                    newData.CurCompleteNum = Num;
+                                    AchieveDataList.Add(newData);
                                 }
                                 else
                                 {
@@ -246,15 +246,15 @@ public class MissionsMgr
     int comparer(MissionData x, MissionData y)
     {
 
-        float currComplete = float.Parse(Config.missionsConfig.getInstace().getCell(x.index).complete_condition.Split(new char[] { '|' })[1]);
-        float targetComplete = float.Parse(Config.missionsConfig.getInstace().getCell(y.index).complete_condition.Split(new char[] { '|' })[1]);
+        float xTarget = float.Parse(Config.missionsConfig.getInstace().getCell(x.index).complete_condition.Split(new char[] { '|' })[1]);
+        float yTarget = float.Parse(Config.missionsConfig.getInstace().getCell(y.index).complete_condition.Split(new char[] { '|' })[1]);
 
         //完成百分比
-        float currPercent = x.CurCompleteNum / currComplete;
-        float targetPercent = y.CurCompleteNum / targetComplete;
-        if (currPercent != targetPercent)
+        float xPercent = x.CurCompleteNum / xTarget;
+        float yPercent = y.CurCompleteNum / yTarget;
+        if (xPercent != yPercent)
         {
-            return currPercent > targetPercent ? -1 : 1;
+            return xPercent > yPercent ? -1 : 1;
         }
         return x.id - y.id;
     }
