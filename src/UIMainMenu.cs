@@ -279,10 +279,10 @@ public class UIMainMenu : UIPage
     {
         if (CSUtils.IsIphoneXFamily())
         {
-            Vector3 anchoredPosition = _bottomBtnNode.transform.localPosition;
+            Vector3 pos = _bottomBtnNode.transform.localPosition;
             // This runs once from Awake. Calling it again would shift the bottom buttons down
             // another 50 units.
-            _bottomBtnNode.transform.localPosition = new Vector3(anchoredPosition.x, anchoredPosition.y - 50, anchoredPosition.z);
+            _bottomBtnNode.transform.localPosition = new Vector3(pos.x, pos.y - 50, pos.z);
         }
     }
 
@@ -642,11 +642,11 @@ public class UIMainMenu : UIPage
         int maxLockGunId = Global.gPlayerData.iMaxLockedGunId;
         Global.gPlayerData.iCurUsedGunId = Global.gPlayerData.iMaxLockedGunId;
         
-        int levelNeedToShowBuyGunGuide = globalConfig.getInstace().ShowUpLevelPanelNeedLv;
+        int levelNeedToShowLevelUp = globalConfig.getInstace().ShowUpLevelPanelNeedLv;
 
         // The level-up page only opens once the highest unlocked gun passes the configured
         // threshold level.
-        if (maxLockGunId > levelNeedToShowBuyGunGuide)
+        if (maxLockGunId > levelNeedToShowLevelUp)
         {
             PageMgr.ShowPage<UILevelUp>();
         }
@@ -926,11 +926,11 @@ public class UIMainMenu : UIPage
         // flight into a curve.
         Vector3 movePos = _imgPhysicStar.transform.localPosition;
         _imgPhysicStar.transform.position = startImg.transform.position;
-        Vector3 targetPos = _imgPhysicStar.transform.localPosition;
-        Vector3 lastPos = movePos - targetPos;
+        Vector3 startPos = _imgPhysicStar.transform.localPosition;
+        Vector3 lastPos = movePos - startPos;
         Vector3[] paths = new Vector3[3];
-        paths[0] = targetPos;
-        paths[1] = targetPos + lastPos/2 + new Vector3(-100,0,0);
+        paths[0] = startPos;
+        paths[1] = startPos + lastPos/2 + new Vector3(-100,0,0);
         paths[2] = movePos;
         float duration = 1.5f;
 
