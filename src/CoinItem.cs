@@ -60,10 +60,10 @@ public class CoinItem : ItemCell
         // The price is passed through the money conversion before comparing. The button is only
         // greyed in updateItem when coins are short; this check decides the purchase. Dearer rows
         // pass int's range, so the price is read as a long.
-        long num = long.Parse(PowerUpMgr.getMoneydata(data.cell.equip_price, data.cell.equip_price_unit).Value);
-        if (Global.gPlayerData.iOwnCoin >= num)
+        long price = long.Parse(PowerUpMgr.getMoneydata(data.cell.equip_price, data.cell.equip_price_unit).Value);
+        if (Global.gPlayerData.iOwnCoin >= price)
         {
-            Global.gPlayerData.iOwnCoin -= (int)num;
+            Global.gPlayerData.iOwnCoin -= (int)price;
             // The state changes before the manager is updated and the list rebuilt, so the rebuilt
             // list sees this token as activated.
             data.tokenCoinState = TokenCoinState.Activated;
@@ -138,8 +138,8 @@ public class CoinItem : ItemCell
 
                 // Short of coins the button is greyed but stays clickable, so OnBuyBtn can open the
                 // exchange page. Another purchase triggers RefreshCoinShop, which calls this again.
-                long num = long.Parse(PowerUpMgr.getMoneydata(data.cell.equip_price, data.cell.equip_price_unit).Value);
-                if (Global.gPlayerData.iOwnCoin < num)
+                long price = long.Parse(PowerUpMgr.getMoneydata(data.cell.equip_price, data.cell.equip_price_unit).Value);
+                if (Global.gPlayerData.iOwnCoin < price)
                 {
                     m_GetCoinImg.color = Color.gray;
                 }

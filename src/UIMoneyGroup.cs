@@ -128,7 +128,7 @@ public class UIMoneyGroup : MonoBehaviour
         // ratio tweens from 0 to 1 over 0.2s. For example, old 100 plus change 50 shows 125
         // halfway. On completion the stored total replaces the interpolated label.
         float ratio = 0f;
-        float from = 1.0f;
+        float to = 1.0f;
         float duration = 0.2f;
 
         MoneyData curMoneyData = 0;
@@ -136,7 +136,7 @@ public class UIMoneyGroup : MonoBehaviour
         var tweener = DOTween.To(
             () => ratio,
             x => ratio = x,
-            from,
+            to,
             duration
         );
         tweener.OnUpdate(() =>

@@ -68,7 +68,7 @@ public class UIPlayerLvUp : UIPage
         Config.UserLevelDataCell curCell = Config.UserLevelDataConfig.getInstace().getCell(Global.gPlayerData.iPlayerLv-1);
         Config.UserLevelDataCell showCell = Config.UserLevelDataConfig.getInstace().getCell(Global.gPlayerData.iPlayerLv);
         //1.解锁新的炮台图片
-        int newPlaneObd = showCell.max_plane - curCell.max_plane;
+        int newPlaneNum = showCell.max_plane - curCell.max_plane;
         //2.金币奖励
         MoneyData coinData = PowerUpMgr.getMoneydata(showCell.level_up_reward, showCell.level_up_reward_units);
         //3.钻石奖励
@@ -76,10 +76,10 @@ public class UIPlayerLvUp : UIPage
 
         // Slots are fixed by position: 0 is new gun places, 1 coins, 2 diamonds; the prefab needs
         // at least three.
-        if(newPlaneObd != 0)
+        if(newPlaneNum != 0)
         {
             rewardImgs[0].SetActive(true);
-            rewardImgs[0].UpdateInfo("mergegun_gunbase", "+"+newPlaneObd, "Level_Up_Gun_Region");
+            rewardImgs[0].UpdateInfo("mergegun_gunbase", "+"+newPlaneNum, "Level_Up_Gun_Region");
         }
         else
         {
