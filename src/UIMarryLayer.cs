@@ -20,8 +20,8 @@ public class UIMarryLayer : UIPage
     /// Working copies of the slot lists for the slots still masked. Both are filled in the same
     /// slot order, so one index means the same slot in each.
     /// </summary>
-    private List<Image> _tmpMaskJudges = null;
-    private List<Image> _tmpUnMaskJudges = null;
+    private List<Image> _tmpMaskWifes = null;
+    private List<Image> _tmpUnMaskWifes = null;
 
     public UIMarryLayer() : base(UIType.Fixed, UIMode.DoTween, UICollider.None)
     {
@@ -58,8 +58,8 @@ public class UIMarryLayer : UIPage
         _maskWifeArray = new List<Image>();
         _tipFingers = new List<Image>();
         _unmaskWifeArray = new List<Image>();
-        _tmpMaskJudges = new List<Image>();
-        _tmpUnMaskJudges = new List<Image>();
+        _tmpMaskWifes = new List<Image>();
+        _tmpUnMaskWifes = new List<Image>();
 
         this.RegistBtnAndClick("btn_close", onBtnClose);
         this.RegistBtnAndClick("img_bottom_bg/btn_remove_one_ugly", onBtnRemoveOneUglyWife);
@@ -78,30 +78,30 @@ public class UIMarryLayer : UIPage
     public override void Refresh()
     {
         base.Refresh();
-        resetMaskAndUnMaskJudges();
+        resetMaskAndUnMaskWifes();
     }
 
     public void reselectWife()
     {
-        resetMaskAndUnMaskJudges();
+        resetMaskAndUnMaskWifes();
     }
 
     private void updateShareAndAdButtons()
     {
     }
 
-    private void resetMaskAndUnMaskJudges()
+    private void resetMaskAndUnMaskWifes()
     {
-        this._tmpMaskJudges.Clear();
-        this._tmpUnMaskJudges.Clear();
+        this._tmpMaskWifes.Clear();
+        this._tmpUnMaskWifes.Clear();
 
         // Only references are copied, so shrinking the working lists leaves the full slot arrays
         // intact.
         this._maskWifeArray.ForEach((i) => {
-            this._tmpMaskJudges.Add(i);
+            this._tmpMaskWifes.Add(i);
         });
         this._unmaskWifeArray.ForEach((i) => {
-            this._tmpUnMaskJudges.Add(i);
+            this._tmpUnMaskWifes.Add(i);
         });
         
         foreach (var item in this._maskWifeArray)
@@ -156,7 +156,7 @@ public class UIMarryLayer : UIPage
     {
         // At least one masked slot must stay pickable, so removal is refused once only one is
         // left.
-        if (this._tmpMaskJudges.Count <= 1)
+        if (this._tmpMaskWifes.Count <= 1)
         {
             UIRoot.CreatePromptText("UIPrefab/TitleText", "没有丑妻了！");
             return false;
@@ -171,16 +171,16 @@ public class UIMarryLayer : UIPage
 
     private void doPassOneUglyWife()
     {
-        var tmpJudges = this._tmpMaskJudges;
-        var randomIndex = CSUtils.randomInt(0, tmpJudges.Count - 1);
-        var randomJudge = tmpJudges[randomIndex];
+        var tmpMaskWifes = this._tmpMaskWifes;
+        var randomIndex = CSUtils.randomInt(0, tmpMaskWifes.Count - 1);
+        var randomMask = tmpMaskWifes[randomIndex];
         // The working list shrinks, so the picked image is mapped back to its fixed slot index (0
         // to 2) for the arrays below.
-        var index = this._maskWifeArray.IndexOf(randomJudge);
+        var index = this._maskWifeArray.IndexOf(randomMask);
 
         // The same position is removed from both lists to keep them aligned slot for slot.
-        this._tmpMaskJudges.RemoveAt(randomIndex);
-        this._tmpUnMaskJudges.RemoveAt(randomIndex);
+        this._tmpMaskWifes.RemoveAt(randomIndex);
+        this._tmpUnMaskWifes.RemoveAt(randomIndex);
 
         var wife = MarryUtils.getRandomWife(WifeType.Ugly);
         _showUnMaskOneWife(wife, index, () =>
@@ -218,12 +218,12 @@ public class UIMarryLayer : UIPage
         // Only removing an ugly bride shrinks this list, and each removal raises the chance of a
         // low bride. With 3 masked, ran >= 0.5 gives about 50% low. With 2 it is about 75% low,
         // and with 1 it is always low, since ran >= 0 always holds.
-        List<Image> tmpUnMaskJudges = this._tmpUnMaskJudges;
-        if (tmpUnMaskJudges.Count == 2)
+        List<Image> tmpUnMaskWifes = this._tmpUnMaskWifes;
+        if (tmpUnMaskWifes.Count == 2)
         {
             testOne = 0.25f;
         }
-        else if (tmpUnMaskJudges.Count == 1)
+        else if (tmpUnMaskWifes.Count == 1)
         {
             testOne = 0;
         }
