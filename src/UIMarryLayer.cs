@@ -214,21 +214,21 @@ public class UIMarryLayer : UIPage
     {
         // 获得另外一个不是丑妻的美女
         // 前期丑妻很少，后期丑陋很多是
-        var testOne = 0.5f;
+        var lowThreshold = 0.5f;
         // Only removing an ugly bride shrinks this list, and each removal raises the chance of a
         // low bride. With 3 masked, ran >= 0.5 gives about 50% low. With 2 it is about 75% low,
         // and with 1 it is always low, since ran >= 0 always holds.
         List<Image> tmpUnMaskWifes = this._tmpUnMaskWifes;
         if (tmpUnMaskWifes.Count == 2)
         {
-            testOne = 0.25f;
+            lowThreshold = 0.25f;
         }
         else if (tmpUnMaskWifes.Count == 1)
         {
-            testOne = 0;
+            lowThreshold = 0;
         }
         var ran = (float)CSUtils.randomFloat(0d, 1d);
-        var includeLowType = ran >= testOne;
+        var includeLowType = ran >= lowThreshold;
         var curWifeType = includeLowType ? WifeType.LowWife : WifeType.HighWife;
 
         var wife = MarryUtils.getRandomWife(curWifeType);
