@@ -84,8 +84,8 @@ public class UIBirthLayer : UIPage {
     }
     public void updateRandomWife()
     {
-        int howManyWife = getRandomWifeId();
-        Config.wifeCell wifeinfo = MarryUtils.getWifeData(howManyWife);
+        int wifeId = getRandomWifeId();
+        Config.wifeCell wifeinfo = MarryUtils.getWifeData(wifeId);
         if (null != wifeinfo)
         {
             Sprite sprite = Game.ResourceMgr.LoadSprite("UIAtlas/woman/" + wifeinfo.img);

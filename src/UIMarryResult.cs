@@ -62,9 +62,9 @@ public class UIMarryResult : UIPage
     private void doAcceptWife()
     {
         var curWifeData = (wifeCell)this.m_data;
-        var index = MarryUtils.getWifeIdByData(curWifeData);
+        var wifeId = MarryUtils.getWifeIdByData(curWifeData);
         // 有了新的娇妻如何计算数据
-        Global.gPlayerData.addWife(index);
+        Global.gPlayerData.addWife(wifeId);
         // 设置当前的卡蛋是重置的
         MarryUtils.setCurMarryId(-1);
         GameEvents.uiEvent.updateMarryWifeList();
