@@ -33,12 +33,12 @@ public class OfficerItem : ItemCell
     {
         base.updateItem(index);
         // Row 0 looks up id "1".
-        string _indexId = string.Format("{0:D}", index + 1);
-        positionCell cell = positionConfig.getInstace().getCell(_indexId);
+        string positionId = string.Format("{0:D}", index + 1);
+        positionCell cell = positionConfig.getInstace().getCell(positionId);
         // A row with no config entry keeps whatever text it showed before.
         if (cell != null)
         {
-            _textId.text = _indexId;
+            _textId.text = positionId;
             _textName.text = cell.positionname;
 
 

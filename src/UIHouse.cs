@@ -30,16 +30,16 @@ public class HouseItem: ItemCell
         base.updateItem(index);
         // Row 0 reads config key "1", row 4 reads "5"; rows with no matching cell keep their
         // previous text.
-        string _logId = string.Format("{0:D}", index + 1);
-        houseCell my_cell = Config.houseConfig.getInstace().getCell(_logId);
-        if (my_cell != null)
+        string houseId = string.Format("{0:D}", index + 1);
+        houseCell cell = Config.houseConfig.getInstace().getCell(houseId);
+        if (cell != null)
         {
-            _textId.text = _logId;
-            _textName.text = my_cell.housename;
+            _textId.text = houseId;
+            _textName.text = cell.housename;
 
             // A house counts as unlocked once the passed stage reaches its required level, equal
             // included.
-            if (Global.gPlayerData.iPassStage >= my_cell.level)
+            if (Global.gPlayerData.iPassStage >= cell.level)
             {
                 _textDesc.text = "已解锁";
                 _textDesc.color = new Color(71 / 255f, 170 / 255f, 57 / 255f, 1);
@@ -48,7 +48,7 @@ public class HouseItem: ItemCell
             {
                 // Level is padded to two digits, so level 3 shows as "03" between the two text
                 // parts.
-                _textDesc.text = string.Format("{0:S}{1:D2}{2:S}", "完成", my_cell.level, "关解锁");
+                _textDesc.text = string.Format("{0:S}{1:D2}{2:S}", "完成", cell.level, "关解锁");
                 // Restores the prefab colour, since recycled rows may still carry the green
                 // unlocked colour.
                 _textDesc.color = _originColor;
@@ -76,10 +76,10 @@ public class UIHouse : UIPage
         base.Awake(go);
         registerCompents();
 
-        int _houseNum = houseConfig.getInstace().RowNum;
+        int houseNum = houseConfig.getInstace().RowNum;
 
         // The list is sized once from the config row count; Refresh only redraws rows.
-        _housesList.InitListData<HouseItem>(_houseNum);
+        _housesList.InitListData<HouseItem>(houseNum);
     }
 
     void registerCompents()
