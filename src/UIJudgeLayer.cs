@@ -245,7 +245,7 @@ public class UIJudgeLayer : UIPage
             answerArr.Add(aData);
         }
         // Shuffling must happen before the texts are written so that button i shows answerArr[i].
-        upsetAnswerWord();
+        shuffleAnswers();
 
         if (judgeType == 1) {
             judgeForDivorce();
@@ -261,7 +261,7 @@ public class UIJudgeLayer : UIPage
         }
     }
 
-    private void upsetAnswerWord()
+    private void shuffleAnswers()
     {
         // The comparer returns random results, so the sort works as an approximate shuffle and its
         // order is inconsistent.
