@@ -51,8 +51,8 @@ public class UISlotLayer : UIPage
         _tipsLayout = _imgDialog.transform.Find("node_layout").transform;
         for (int i = 0; i < 3; i++)
         {
-            Image iamge = RegistCompent<Image>("img_slot_bg/img_mask" + i);
-            _slotItemBgs[i] = iamge.transform.Find("node_content");
+            Image mask = RegistCompent<Image>("img_slot_bg/img_mask" + i);
+            _slotItemBgs[i] = mask.transform.Find("node_content");
         }
         // All reels return to reel 0's start position before each spin. This assumes the three
         // content nodes share the same local position.
@@ -259,19 +259,19 @@ public class UISlotLayer : UIPage
         int actNum = GameDefine.SlotActItemNum - 1;
         // The scroll distance is 157 units per filler item, which assumes each sprite is 157 units
         // tall. For example, SlotActItemNum = 10 gives 9 × 157 = 1413.
-        int heiget = 157 * actNum;
+        int distance = 157 * actNum;
         if (null != transform)
         {
             Vector3 pos = _originPos;
-            float y = _originPos.y + heiget;
+            float y = _originPos.y + distance;
             // Only y is used from the start position. x ends at 0 and z at 1 no matter what
             // _originPos holds.
-            Vector3 tP = new Vector3(0f, y, 1f);
+            Vector3 targetPos = new Vector3(0f, y, 1f);
 
             var twCore = DOTween.To(
                 () => pos,//获取值
                 (x) => pos = x,//设置值
-                tP,//目标值
+                targetPos,//目标值
                 GameDefine.SlotActionTime);//动画时间
 
             twCore.SetEase(Ease.InOutSine);
