@@ -28,10 +28,6 @@ public class SlotUtils
         itemIdArray = new List<int>();
         itemWeightArray = new List<int>();
 
-        List<slotCell> arr = _itemArray;
-        List<int> idArr = itemIdArray;
-        List<int> wArr = itemWeightArray;
-
         slotConfig _mgr = slotConfig.getInstace();
         int start = 100;
         int num = slotConfig.getInstace().RowNum;
@@ -42,17 +38,17 @@ public class SlotUtils
 
             slotCell item = _mgr.getCell(id);
 
-            arr.Add(item);
-            idArr.Add(id);
-            wArr.Add(item.weight);
+            _itemArray.Add(item);
+            itemIdArray.Add(id);
+            itemWeightArray.Add(item.weight);
         }
 
         //权重
         int tw = 0;
 
-        for (int i = 0; i < wArr.Count; i++)
+        for (int i = 0; i < itemWeightArray.Count; i++)
         {
-            tw += wArr[i];
+            tw += itemWeightArray[i];
         }
         totalWeights = tw;
     }
