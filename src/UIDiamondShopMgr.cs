@@ -121,28 +121,28 @@ public class UIDiamondShopMgr
     /// </summary>
     public int GetDiamondByType(PayItemType type)
     {
-        int iTest = 0;
+        int diamonds = 0;
         switch (type)
         {
             case PayItemType.Coin30:
-                iTest = 30;
+                diamonds = 30;
                 break;
             case PayItemType.Coin180:
-                iTest = 180;
+                diamonds = 180;
                 break;
             case PayItemType.Coin420:
-                iTest = 420;
+                diamonds = 420;
                 break;
             case PayItemType.Coin960:
-                iTest = 960;
+                diamonds = 960;
                 break;
             case PayItemType.Coin2250:
-                iTest = 2250;
+                diamonds = 2250;
                 break;
             case PayItemType.Coin5700:
-                iTest = 5700;
+                diamonds = 5700;
                 break;
         }
-        return iTest;
+        return diamonds;
     }
 }
