@@ -268,7 +268,7 @@ public class ShopItem : ItemCell
     /// Signature matches RefreshOwnMoneyText; the arguments are ignored and only the current
     /// balance is compared.
     /// </summary>
-    void refreshBuyClick(MoneyData cw,MoneyData b,bool bb)
+    void refreshBuyClick(MoneyData oldMoney,MoneyData changeMoney,bool isPlayAnim)
     {
         if (Global.gPlayerData.nOwnMoney >= curNeedBuyMoneyData)
             _shopbtn.interactable = true;
