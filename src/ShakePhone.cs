@@ -5,7 +5,7 @@ public class ShakePhone
     [System.Runtime.InteropServices.DllImport("__Internal")]
     private static extern void UnityCallIOS_Shake(int type);
 
-    static AndroidJavaObject m_class = null;
+    static AndroidJavaObject m_activity = null;
 
     /// <summary>
     /// Calls DoVibrate on the current Android activity, which must define that method taking (long,
@@ -17,15 +17,15 @@ public class ShakePhone
         {
             return;
         }
-        if (m_class == null)
+        if (m_activity == null)
         {
             AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            m_class = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+            m_activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
         }
 
-        if (m_class != null)
+        if (m_activity != null)
         {
-            m_class.Call("DoVibrate", waitTime, doTime, isCircle);
+            m_activity.Call("DoVibrate", waitTime, doTime, isCircle);
         }
         else
         {
