@@ -42,12 +42,10 @@ public class MarryUtils
 
     public static int getRandomWifeId()
     {
-        int id = -1;
         var wife = getRandomWife(WifeType.Unknown);
         var key = CSUtils.getFirstIdWithValue(_wifeCfg.AllData, wife);
 
-        id = Convert.ToInt32(key);
-        return id;
+        return Convert.ToInt32(key);
     }
 
     public static Config.wifeCell getRandomWife( WifeType type = WifeType.Unknown )

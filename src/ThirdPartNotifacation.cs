@@ -92,8 +92,7 @@ public class ThirdPartNotifacation : MonoBehaviour {
         DateTime now = DateTime.Now;
         //格式化日期时间
 
-        string dateTime = string.Format("{0}-{1:D2}-{2:D2} {3:D2}:{4:D2}:{5:D2}", now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second);
-        return dateTime;
+        return string.Format("{0}-{1:D2}-{2:D2} {3:D2}:{4:D2}:{5:D2}", now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second);
     }
 
     static void OnHttpBack(WWW www)

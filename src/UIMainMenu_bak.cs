@@ -426,9 +426,7 @@ public class UIMainMenu_bak : UIPage
 
     private int getIsShowRedDot()
     {
-        int nCurCount = 0;
-
-        return nCurCount;
+        return 0;
     }
 
     private void onStartGameClick(string obj)
