@@ -21,8 +21,8 @@ public class ThirdPartEventTool
     const string szAppleID = "YOUR_APPLE_APP_ID";
 
 
-    private static Dictionary<string, string> dic = new Dictionary<string, string>();
-    private static Dictionary<string, object> dic2 = new Dictionary<string, object>();
+    private static Dictionary<string, string> appLogParams = new Dictionary<string, string>();
+    private static Dictionary<string, object> tdParams = new Dictionary<string, object>();
 
     static bool IsEventInit = false;
     public ThirdPartEventTool()
@@ -43,54 +43,54 @@ public class ThirdPartEventTool
 
     public static void UnitGunLevel(int Level)
     {
-        TalkingDataGA.OnEvent("GunLevel", dic2);
-        SendEvent("GunLevel" + Level, dic);
+        TalkingDataGA.OnEvent("GunLevel", tdParams);
+        SendEvent("GunLevel" + Level, appLogParams);
     }
     public static void UnitEvent(ThirdPartEventType eType)
     {
-        TalkingDataGA.OnEvent(eType.ToString(), dic2);
-        SendEvent(eType.ToString(), dic);
+        TalkingDataGA.OnEvent(eType.ToString(), tdParams);
+        SendEvent(eType.ToString(), appLogParams);
     }
     public static void UnitLevel(int Level, int Stage)
     {
-        TalkingDataGA.OnEvent("level_Start_" + Level + "-" + Stage, dic2);
-        SendEvent("level_Start_" + Level + "-" + Stage, dic);
+        TalkingDataGA.OnEvent("level_Start_" + Level + "-" + Stage, tdParams);
+        SendEvent("level_Start_" + Level + "-" + Stage, appLogParams);
     }
     public static void UnitLevelEnd(int level, int stage, bool isVictory)
     {
-        TalkingDataGA.OnEvent("level_End_" + level + "_" + stage + "_" + isVictory.ToString(), dic2);
-        SendEvent("level_End_" + level + "_" + stage + "_" + isVictory.ToString(), dic);
+        TalkingDataGA.OnEvent("level_End_" + level + "_" + stage + "_" + isVictory.ToString(), tdParams);
+        SendEvent("level_End_" + level + "_" + stage + "_" + isVictory.ToString(), appLogParams);
     }
     public static void UnitUseGun(int id)
     {
-        TalkingDataGA.OnEvent("Gun" + id, dic2);
-        SendEvent("Gun" + id, dic);
+        TalkingDataGA.OnEvent("Gun" + id, tdParams);
+        SendEvent("Gun" + id, appLogParams);
     }
 
     public static void UnitStartLoading()
     {
-        TalkingDataGA.OnEvent("StartLoading", dic2);
-        SendEvent("StartLoading", dic);
+        TalkingDataGA.OnEvent("StartLoading", tdParams);
+        SendEvent("StartLoading", appLogParams);
     }
     /// <summary>
     /// 活跃统计
     /// </summary>
     public static void UnitEnterGame()
     {
-        TalkingDataGA.OnEvent("EnterGame", dic2);
-        SendEvent("EnterGame", dic);
+        TalkingDataGA.OnEvent("EnterGame", tdParams);
+        SendEvent("EnterGame", appLogParams);
     }
 
     public static void UnitWatchAd(string point)
     {
-        TalkingDataGA.OnEvent("Ad_Start_" + point, dic2);
-        SendEvent("Ad_Start_" + point, dic);
+        TalkingDataGA.OnEvent("Ad_Start_" + point, tdParams);
+        SendEvent("Ad_Start_" + point, appLogParams);
     }
 
     public static void UnitWatchAdEnd(string point)
     {
-        TalkingDataGA.OnEvent("Ad_End_" + point, dic2);
-        SendEvent("Ad_End_" + point, dic);
+        TalkingDataGA.OnEvent("Ad_End_" + point, tdParams);
+        SendEvent("Ad_End_" + point, appLogParams);
     }
     /// <summary>
     /// TalkingData 及 AppLog 统计
@@ -98,14 +98,14 @@ public class ThirdPartEventTool
     public static void TD_NormalEvent(ThirdPartEventType eventType)
     {
         string name = eventType.ToString();
-        TalkingDataGA.OnEvent(name, dic2);
-        SendEvent(name, dic);
+        TalkingDataGA.OnEvent(name, tdParams);
+        SendEvent(name, appLogParams);
     }
     public static void TD_TypeNumberEvent(ThirdPartEventType eventType, int num)
     {
         string name = string.Format("{0}_{1}", eventType.ToString(), num);
-        TalkingDataGA.OnEvent(name, dic2);
-        SendEvent(name, dic);
+        TalkingDataGA.OnEvent(name, tdParams);
+        SendEvent(name, appLogParams);
     }
 
     private static void SendEvent(ThirdPartEventType eType, Dictionary<string, string> paramDict)
