@@ -67,11 +67,11 @@ public class EditorGameRoot : MonoBehaviour
 	{
 	}
 
-	void OnApplicationFocus(bool isFocus2)
+	void OnApplicationFocus(bool hasFocus)
 	{
 	}
 
-	void OnApplicationPause(bool isPause2)
+	void OnApplicationPause(bool pauseStatus)
 	{
 	}
 
@@ -92,7 +92,7 @@ public class EditorGameRoot : MonoBehaviour
         isRegisted = true;
     }
 
-    void InitThridPart()
+    void InitThirdPart()
 	{
         
 	}

@@ -15,7 +15,7 @@ public class Login : MonoBehaviour {
         }
         ThirdPartEventTool.TD_NormalEvent (ThirdPartEventType.start_loading);
 
-        InitThridPart();
+        InitThirdPart();
 		PageMgr.ShowPage<UILoading>();
         // The login object survives scene loads, so the SDK objects set up under its transform
         // stay alive with it.
@@ -28,7 +28,7 @@ public class Login : MonoBehaviour {
 
     }
 
-	private void InitThridPart()
+	private void InitThirdPart()
 	{
         //字节跳动广告
         if (Application.platform == RuntimePlatform.Android)
